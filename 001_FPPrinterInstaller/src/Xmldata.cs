@@ -42,5 +42,9 @@ namespace FP_Printer_Installer
         /// USBcopyファイル名
         /// </summary>
         public string UtyCopyPath;
+        /// <summary>
+        /// PnpInstall ("true" でプラグアンドプレイ)
+        /// </summary>
+        public string PnpInst;
     }
 }
