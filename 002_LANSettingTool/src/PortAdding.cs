@@ -1,11 +1,12 @@
 using System;
 using System.Windows.Forms;
+using FP_Printer_Installer;
 
 namespace LANSettingTool
 {
     public partial class PortAdding : Form
     {
-        private Setting appSettings = new Setting();
+        private Settings appSettings = new Settings();
         private string title;
         private string[] DipTitleUI;
         private string[] PortAddingUI;

@@ -4,6 +4,7 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Security.Principal;
 using System.IO;
+using FP_Printer_Installer;
 
 namespace LANSettingTool
 {
@@ -205,7 +206,7 @@ namespace LANSettingTool
             Thread.CurrentThread.CurrentUICulture = Thread.CurrentThread.CurrentCulture;
 
 			// エラーコードと対応した警告文
-			Setting set = new Setting();
+			Settings set = new Settings();
 			string[] Error			= set.Error;
 
 			// タイトルバーに固定されている文字列

@@ -1,12 +1,13 @@
 using System;
 using System.Windows.Forms;
+using FP_Printer_Installer;
 using LANSettingTool.Properties;
 
 namespace LANSettingTool
 {
     public partial class SearchMessage : Form
     {
-        private Setting appSettings = new Setting();
+        private Settings appSettings = new Settings();
         private string title;
         private string[] LANSearchUI;
         public string[] DipTitleUI;

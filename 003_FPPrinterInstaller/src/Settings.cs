@@ -28,6 +28,13 @@ namespace FP_Printer_Installer
 		private string[] _langageselectSt = null;		//言語切替の下位階層のコントロールのテキスト
 		private string[] _boudrateSt = null;			//ボーレート値の下位階層のコントロールのテキスト
 		private string[] _TCPIPPortSt = null;			//TCPIPポート値の下位階層のコントロールのテキスト
+		private string[] _portMonitorFile = null;		//LAN設定ツールが使用するファイル名とポートモニタ名
+		private string[] _portAddingSt = null;			//LAN設定ツール ポート追加中のテキスト
+		private string[] _lanSearchSt = null;			//LAN設定ツール 検索中のテキスト
+		private string[] _portSearchSt = null;			//LAN設定ツール プリンタ検索画面のテキスト
+		private string[] _lanTempIPSt = null;			//LAN設定ツール IPアドレス仮設定画面のテキスト
+		private string[] _printerSendSt = null;			//LAN設定ツール IPアドレス送信中のテキスト
+		private string[] _lanMainSt = null;				//LAN設定ツール メイン画面のテキスト
 		private string _PrPortPath = null;						//プリンター設定のパス
 		private string _PrPortInstallerPath = null;				//プリンター設定アプリケーションのパス
 		private bool _ManualButton = false;						//マニュアルボタンの有無
@@ -133,6 +140,13 @@ namespace FP_Printer_Installer
 			_langageselectSt = UIStRead("LanguageSt");
 			_TCPIPPortSt = UIStRead("TcpipportSt");
 			_boudrateSt = UIStRead("BoudrateSt");
+			_portMonitorFile = UIStRead("PortMonitorFile");
+			_portAddingSt = UIStRead("PortAdding");
+			_lanSearchSt = UIStRead("LANSearch");
+			_portSearchSt = UIStRead("PortSearch");
+			_lanTempIPSt = UIStRead("LANTempIP");
+			_printerSendSt = UIStRead("PrinterSend");
+			_lanMainSt = UIStRead("LANMain");
 		}
 
 		//各エリアの下位階層のコントロールのテキストおよびフレームタイトルのゲッタ／セッタの定義
@@ -165,6 +179,13 @@ namespace FP_Printer_Installer
 		public bool RegionControl { get{ return _RegionLangSwitch; } }
 		public string[] TcpipSelect { get{ return _TCPIPPortSt; } }
 		public string[] BoudrateValue { get{ return _boudrateSt; } }
+		public string[] PortMonitorFile { get{ return _portMonitorFile; } }
+		public string[] PortAdding { get{ return _portAddingSt; } }
+		public string[] LANSearch { get{ return _lanSearchSt; } }
+		public string[] PortSearch { get{ return _portSearchSt; } }
+		public string[] LANTempIP { get{ return _lanTempIPSt; } }
+		public string[] PrinterSend { get{ return _printerSendSt; } }
+		public string[] LANMain { get{ return _lanMainSt; } }
 
 
 		//ファイルパスをXMLから読み出しArrayListに保管する

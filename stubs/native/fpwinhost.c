@@ -1,10 +1,11 @@
 /*
- * Stand-in for the Windows host parts that the FP Printer Installer calls through P/Invoke
- * (user32.dll and winspool.drv). Mono maps those DLL names to this library with the dllmap
- * entries in the installer's App.config. Not a Windows API implementation: only the calls
+ * Stand-in for the Windows host parts that the FP Printer Installer (user32.dll, winspool.drv)
+ * and the LAN Setting Tool (kernel32.dll) call through P/Invoke. Mono maps those DLL names to
+ * this library with the dllmap entries in each program's App.config. Not a Windows API implementation: only the calls
  * the installer makes, doing what this Linux host can.
  */
 #include <dirent.h>
+#include <dlfcn.h>
 #include <stdint.h>
 #include <stdio.h>
 #include <stdlib.h>
@@ -52,5 +53,39 @@ int EnumPorts(const char *pName, int level, unsigned char *buf, int cbBuf, int *
         records[i] = strings + i * 16;
     }
     *pcReturned = n;
+    return 1;
+}
+
+/* kernel32 library loading over the dynamic loader. The callers hold a module as an int, which
+ * a 64-bit pointer does not fit, so the handle is an index into this table (0 is failure). */
+static void *modules[256];
+
+int LoadLibrary(const char *fileName)
+{
+    void *h = dlopen(fileName, RTLD_NOW);
+    if (!h)
+        return 0;
+    for (int i = 1; i < 256; i++)
+        if (!modules[i]) {
+            modules[i] = h;
+            return i;
+        }
+    dlclose(h);
+    return 0;
+}
+
+void *GetProcAddress(int hModule, const char *procName)
+{
+    if (hModule <= 0 || hModule >= 256 || !modules[hModule])
+        return NULL;
+    return dlsym(modules[hModule], procName);
+}
+
+int FreeLibrary(int hModule)
+{
+    if (hModule <= 0 || hModule >= 256 || !modules[hModule])
+        return 0;
+    dlclose(modules[hModule]);
+    modules[hModule] = NULL;
     return 1;
 }
