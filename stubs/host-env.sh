@@ -4,7 +4,8 @@
 #    ports of "Windows NT\CurrentVersion\Ports" and the port monitor key of Print\Monitors;
 #  - windir, which Settings reads; MONO_IOMAP=all for the code's backslash paths;
 #  - stubs/bin first on PATH (Rundll32.exe) and ComSpec (cmd.sh);
-#  - cupsd, the print spooler of this host, started where it is not running.
+#  - cupsd, the print spooler of this host, started where it is not running;
+#  - two printer stand-ins on 127.0.0.2 and 127.0.0.3 for the LAN Setting Tool's search.
 FP_ROOT=$(cd "$(dirname "${BASH_SOURCE[0]}")/.." && pwd)
 export FP_RUN=${FP_RUN:-$FP_ROOT/out/run}
 export MONO_REGISTRY_PATH=$FP_RUN/registry
@@ -30,4 +31,11 @@ fi
 if ! pgrep -x cupsd > /dev/null; then
     cupsd
     for _ in 1 2 3 4 5 6 7 8 9 10; do lpstat -r > /dev/null 2>&1 && break; sleep 0.5; done
+fi
+
+# Two printer stand-ins for the LAN Setting Tool's search (once the tool is built).
+export FP_PRINTER_ADDRESSES=${FP_PRINTER_ADDRESSES:-"127.0.0.2 127.0.0.3"}
+if [ -x "$FP_ROOT/out/disc/LANTool/fpprinter" ]; then
+    pgrep -f "fpprinter 127.0.0.2 " > /dev/null || "$FP_ROOT/out/disc/LANTool/fpprinter" 127.0.0.2 02-00-00-12-34-56 &
+    pgrep -f "fpprinter 127.0.0.3 " > /dev/null || "$FP_ROOT/out/disc/LANTool/fpprinter" 127.0.0.3 02-00-00-AB-CD-EF &
 fi

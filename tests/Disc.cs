@@ -7,6 +7,9 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using Xunit;
 
+// The tests share the disc folders and the run's registry.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 /// <summary>
 /// The programs read their data beside the running exe (Application.StartupPath). Under the test
 /// host that is the SDK's folder, so each test runs in a child process started from the copy of
@@ -20,18 +23,27 @@ public static class Disc
 
     public static string Folder { get { return AppDomain.CurrentDomain.BaseDirectory; } }
 
+    /// <summary>The LAN Setting Tool's copy of the disc folder (its own UIData.xml).</summary>
+    public static string LANTool { get { return Path.GetFullPath(Path.Combine(Folder, "..", "LANTool")); } }
+
     public static bool InHost(object test, [CallerMemberName] string method = null)
+    {
+        return InHostAt(folder: Folder, test: test, method: method);
+    }
+
+    /// <summary>InHost, with the child started from another disc folder.</summary>
+    public static bool InHostAt(string folder, object test, [CallerMemberName] string method = null)
     {
         if (child)
         {
             return false;
         }
-        var info = new ProcessStartInfo("mono", "--debug \"" + Path.Combine(Folder, "Tests.exe") + "\" " + test.GetType().FullName + " " + method)
+        var info = new ProcessStartInfo("mono", "--debug \"" + Path.Combine(folder, "Tests.exe") + "\" " + test.GetType().FullName + " " + method)
         {
             UseShellExecute = false,
             RedirectStandardOutput = true,
             RedirectStandardError = true,
-            WorkingDirectory = Folder,
+            WorkingDirectory = folder,
         };
         using (Process p = Process.Start(info))
         {
@@ -51,6 +63,8 @@ public static class Disc
     public static int Main(string[] args)
     {
         child = true;
+        // An exception in an event handler ends the child instead of opening the exception dialog.
+        Application.SetUnhandledExceptionMode(UnhandledExceptionMode.ThrowException);
         object test = Activator.CreateInstance(Type.GetType(args[0]));
         try
         {
@@ -69,6 +83,7 @@ public static class Disc
     static readonly Queue<DialogResult> answers = new Queue<DialogResult>();
     static readonly List<Func<Form, bool>> handlers = new List<Func<Form, bool>>();
     static Timer watcher;
+    static bool busy;
 
     /// <summary>
     /// Closes each message box that opens with the next answer given (OK once they are used up)
@@ -83,18 +98,13 @@ public static class Disc
         Watch();
     }
 
-    /// <summary>Runs act once on the first open form of type T (a modal dialog, say).</summary>
-    public static void OnForm<T>(Action<T> act) where T : Form
+    /// <summary>
+    /// Calls act on each tick while a form of type T (a modal dialog, say) is open, until act
+    /// returns true.
+    /// </summary>
+    public static void OnForm<T>(Func<T, bool> act) where T : Form
     {
-        handlers.Add(f =>
-        {
-            if (!(f is T) || !f.Visible)
-            {
-                return false;
-            }
-            act((T)f);
-            return true;
-        });
+        handlers.Add(f => f is T && f.Visible && act((T)f));
         Watch();
     }
 
@@ -107,21 +117,44 @@ public static class Disc
         watcher = new Timer { Interval = 100 };
         watcher.Tick += (s, e) =>
         {
-            foreach (Form f in new List<Form>(Application.OpenForms.Cast()))
+            var open = new List<Form>(Application.OpenForms.Cast());
+            foreach (Form f in open)
             {
                 if (f.GetType().FullName == "System.Windows.Forms.MessageBox+MessageBoxForm")
                 {
                     Messages.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f));
                     f.DialogResult = answers.Count > 0 ? answers.Dequeue() : DialogResult.OK;
                     f.Close();
-                    continue;
-                }
-                Func<Form, bool> h = handlers.Find(x => x(f));
-                if (h != null)
-                {
-                    handlers.Remove(h);
+                    return;
                 }
             }
+            // The handlers run after this tick: a timer does not tick again inside its own tick,
+            // so a message box that a handler opens could not be answered there.
+            if (busy || handlers.Count == 0 || open.Count == 0)
+            {
+                return;
+            }
+            busy = true;
+            open[0].BeginInvoke((MethodInvoker)delegate
+            {
+                try
+                {
+                    foreach (Form f in open)
+                    {
+                        foreach (Func<Form, bool> h in handlers.ToArray())
+                        {
+                            if (!f.IsDisposed && h(f))
+                            {
+                                handlers.Remove(h);
+                            }
+                        }
+                    }
+                }
+                finally
+                {
+                    busy = false;
+                }
+            });
         };
         watcher.Start();
     }
