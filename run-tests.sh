@@ -3,6 +3,7 @@
 # stubs/host-env.sh and an X display (Xvfb :99 is started when none is set).
 set -e
 cd "$(dirname "$0")"
+export FP_RUN=${FP_RUN:-$PWD/out/testrun}
 source stubs/host-env.sh
 if [ -z "$DISPLAY" ]; then
     export DISPLAY=:99

@@ -1149,9 +1149,8 @@ namespace FP_Printer_Installer
             InsCBArray = new ArrayList();
             ArrayList InsTBArray = new ArrayList();
 
-            // LANSoft is rebuilt from scratch here. PortSelect_Dispose reads it, and both callers
-            // run PortSelect_Dispose before this method, so the port tree is built with the value
-            // left by the previous model.
+            // LANSoft is rebuilt from scratch here. PortSelect_Dispose reads it, so the port tree
+            // is built after this method.
             LANSoft = 0;
 
             InsCBArray.Add(InstallCB1);
@@ -1511,8 +1510,9 @@ namespace FP_Printer_Installer
 
                 if (Title.Text.CompareTo(InstallSt[0]) == 0)	// インストールの画面だったら
                 {
-                    PortSelect_Dispose(getSel);
+                    // The packages go first: they decide LANSoft, which the port tree reads.
                     InstSelect_Dispose(getSel);
+                    PortSelect_Dispose(getSel);
                     // The port tree was just rebuilt, so any earlier port choice no longer
                     // applies.
                     portName = null;
