@@ -20,7 +20,7 @@ static class SampleSetup
         }
         foreach (string line in File.ReadAllLines(ini))
         {
-            string target = line.Trim();
+            string target = line.Trim().Replace('\\', Path.DirectorySeparatorChar);
             if (target.Length == 0 || target.StartsWith(";"))
             {
                 continue;

@@ -496,11 +496,11 @@ namespace FP_Printer_Installer
 
             if (Is64bitOS())
             {
-                cmd = "\"" + entity + "\\" + "DPInst64.exe" + "\"";
+                cmd = entity + "\\" + "DPInst64.exe";
             }
             else
             {
-                cmd = "\"" + entity + "\\" + "DPInst.exe" + "\"";
+                cmd = entity + "\\" + "DPInst.exe";
             }
 
             System.Diagnostics.ProcessStartInfo app = new System.Diagnostics.ProcessStartInfo(cmd);

@@ -100,4 +100,84 @@ public class InstallRunTests
         Assert.True(File.Exists("/SP Utility/Utility.exe"));
         Assert.Contains("Win32Shutdown Flags=6", File.ReadAllText(Environment.GetEnvironmentVariable("FP_REBOOT_LOG")));
     }
+
+    [Fact]
+    public void TcpipChoiceRunsTheLanToolFirstThenTheDriverOnTheChosenMonitorPort()
+    {
+        if (Disc.InHost(this)) return;
+        Uninstall("SP-200_Printer");
+        Registry.LocalMachine.CreateSubKey("SYSTEM\\CurrentControlSet\\Control\\Print\\Monitors\\PR-PortManager Port\\Ports\\IP_127.0.0.3");
+        Run("lpadmin", "-p Other_Printer -E -v socket://localhost:9100");
+        Run("lpadmin", "-d Other_Printer");
+
+        var main = Selection(1, "Network", "TCP/IP port (LAN Setting Tool)");
+        Tick(main, "Printer utility", false);
+        Tick(main, "Status monitor", false);
+        ((DetailData)Disc.Get<System.Collections.ArrayList>(main, "DetailArray")[1]).DefaultPrinter = false;
+        string tool = null;
+        Disc.OnForm<ProgressEnd>(f =>
+        {
+            // The LAN Setting Tool is the first item; the user closes it.
+            var process = Disc.Get<Process>(f, "Process");
+            if (process == null || tool != null)
+            {
+                return false;
+            }
+            tool = process.StartInfo.FileName;
+            System.Threading.Thread.Sleep(2000);
+            process.Kill();
+            return true;
+        });
+        Disc.OnForm<TCPIPPortSelect>(f =>
+        {
+            var list = Control<ListBox>(f, "PortSelect_LB");
+            list.SelectedItem = "ip_127.0.0.3";
+            Click(f, "OK_BT_Click");
+            return true;
+        });
+        // Yes: the LAN Setting Tool before the driver.
+        Disc.Answer(DialogResult.Yes);
+        string[] lines = Install(main, "FinButton", DialogResult.No);
+
+        Assert.EndsWith(Path.Combine("LANTool", "LANSettingTool.exe"), tool.Replace('\\', Path.DirectorySeparatorChar));
+        Assert.StartsWith("LAN Setting Tool", lines[0]);
+        Assert.EndsWith(" ... Done", lines[0]);
+        Assert.EndsWith(" ... Completed", lines[1]);
+        Assert.Equal("\r\nClick Close to return to the start screen, or Finish to end the setup.", lines[2]);
+        var lpstat = Process.Start(new ProcessStartInfo("lpstat", "-v SP-200_Printer -d") { UseShellExecute = false, RedirectStandardOutput = true });
+        string cups = lpstat.StandardOutput.ReadToEnd();
+        Assert.Contains("socket://127.0.0.3:9100", cups);
+        // Detail said not to make it the default.
+        Assert.Contains("system default destination: Other_Printer", cups);
+        Run("lpadmin", "-x Other_Printer");
+    }
+
+    [Fact]
+    public void PlugAndPlayDriverFailsWithoutADriverStoreAndCloseOffersTheOposSetup()
+    {
+        if (Disc.InHost(this)) return;
+        Uninstall("SP-100_Printer");
+        var main = Selection(0, "USB", null);
+        Assert.Equal("USB001", main.portName);
+        Tick(main, "Printer utility", false);
+        Tick(main, "Status monitor", false);
+        string[] lines = Install(main, "CloseButton");
+        // DPInst ran, but this host has no Windows driver store to find the package in.
+        Assert.StartsWith("Printer driver", lines[0]);
+        Assert.EndsWith(" ... Failed", lines[0]);
+        Assert.Contains("   Printer driver\r\n", lines.Last());
+
+        // OPOS excludes the driver; the quick setup comes with the port manager.
+        main = Selection(0, "USB", null);
+        Tick(main, "OPOS driver", true);
+        Tick(main, "(LAN)Port quick setup", true);
+        lines = Install(main, "CloseButton", DialogResult.Yes);
+        Assert.StartsWith("OPOS driver", lines[0]);
+        Assert.EndsWith(" ... Completed", lines[0]);
+        Assert.StartsWith("Port quick setup/Port manager", lines[1]);
+        Assert.EndsWith(" ... Completed", lines[1]);
+        // No driver installed: no reboot question; the OPOS setup is offered and started.
+        Assert.Equal("Start the OPOS setup now?", Disc.Messages.Last());
+        Assert.True(File.Exists("/OPOS/SP-100/OposSetup.exe"));
+    }
 }
