@@ -122,25 +122,24 @@ namespace LANSettingTool
 
         public void WarningMessage(string msg, string title, string culture)
         {
-            if (culture.StartsWith("ar"))
-            {
-                MessageBox.Show(msg, title, MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1, MessageBoxOptions.RtlReading);
-            }
-            else
-            {
-                MessageBox.Show(msg, title, MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
-            }
+            ShowMessage(msg, title, culture, MessageBoxIcon.Warning);
         }
 
         public void InformationMessage_OK(string msg, string title, string culture)
         {
+            ShowMessage(msg, title, culture, MessageBoxIcon.Information);
+        }
+
+        // アラビア語は右から左に表示する
+        private static void ShowMessage(string msg, string title, string culture, MessageBoxIcon icon)
+        {
             if (culture.StartsWith("ar"))
             {
-                MessageBox.Show(msg, title, MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1, MessageBoxOptions.RtlReading);
+                MessageBox.Show(msg, title, MessageBoxButtons.OK, icon, MessageBoxDefaultButton.Button1, MessageBoxOptions.RtlReading);
             }
             else
             {
-                MessageBox.Show(msg, title, MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
+                MessageBox.Show(msg, title, MessageBoxButtons.OK, icon, MessageBoxDefaultButton.Button1);
             }
         }
 
