@@ -144,6 +144,8 @@ public class InstallRunTests
         Assert.EndsWith(" ... Done", lines[0]);
         Assert.EndsWith(" ... Completed", lines[1]);
         Assert.Equal("\r\nClick Close to return to the start screen, or Finish to end the setup.", lines[2]);
+        // Finish asks the reboot question (answered No).
+        Assert.Equal("Restart the computer now to complete the installation?", Disc.Messages.Last());
         var lpstat = Process.Start(new ProcessStartInfo("lpstat", "-v SP-200_Printer -d") { UseShellExecute = false, RedirectStandardOutput = true });
         string cups = lpstat.StandardOutput.ReadToEnd();
         Assert.Contains("socket://127.0.0.3:9100", cups);
