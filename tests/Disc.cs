@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
@@ -117,7 +118,7 @@ public static class Disc
         watcher = new Timer { Interval = 100 };
         watcher.Tick += (s, e) =>
         {
-            var open = new List<Form>(Application.OpenForms.Cast());
+            var open = new List<Form>(Application.OpenForms.OfType<Form>());
             foreach (Form f in open)
             {
                 if (f.GetType().FullName == "System.Windows.Forms.MessageBox+MessageBoxForm")
@@ -159,14 +160,6 @@ public static class Disc
         watcher.Start();
     }
 
-    static IEnumerable<Form> Cast(this FormCollection forms)
-    {
-        foreach (Form f in forms)
-        {
-            yield return f;
-        }
-    }
-
     /// <summary>Private field or property of a form, by name.</summary>
     public static T Get<T>(object form, string name)
     {
@@ -183,6 +176,12 @@ public static class Disc
     public static object Call(object form, string name, params object[] args)
     {
         return form.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(form, args);
+    }
+
+    /// <summary>Calls a form's event handler as a click on it does.</summary>
+    public static void Click(Form form, string handler)
+    {
+        Call(form, handler, form, EventArgs.Empty);
     }
 
     /// <summary>Runs the message loop until done() holds or the seconds pass.</summary>

@@ -12,10 +12,6 @@ public class InstallRunTests
 {
     const string Ports = "Software\\Microsoft\\Windows NT\\CurrentVersion\\Ports";
 
-    static T Control<T>(Form f, string name) { return Disc.Get<T>(f, name); }
-
-    static void Click(Form f, string handler) { Disc.Call(f, handler, f, EventArgs.Empty); }
-
     static void Run(string command, string args)
     {
         Process.Start(new ProcessStartInfo(command, args) { UseShellExecute = false, RedirectStandardError = true }).WaitForExit();
@@ -24,14 +20,9 @@ public class InstallRunTests
     /// <summary>The install selection of a model, with a port chosen in the tree.</summary>
     static Main Selection(int model, string group, string port)
     {
-        var main = new Main();
-        main.Show();
-        Click(main, "InstallButton_Click");
-        Control<CheckBox>(main, "LicenseCheckB").Checked = true;
-        Disc.Answer(DialogResult.OK);
-        Click(main, "NextButton_Click");
-        Control<ComboBox>(main, "PrinterNameCB").SelectedIndex = model;
-        var tree = Control<TreeView>(main, "PortTV");
+        var main = ScreenTests.InstallSelection();
+        ScreenTests.SelectModel(main, model);
+        var tree = Disc.Get<TreeView>(main, "PortTV");
         TreeNode node = tree.Nodes.Cast<TreeNode>().First(n => n.Text == group);
         tree.SelectedNode = port == null ? node : node.Nodes.Cast<TreeNode>().First(n => n.Text == port);
         Disc.Call(main, "PortTV_KeyUp", tree, new KeyEventArgs(Keys.Down));
@@ -40,7 +31,7 @@ public class InstallRunTests
 
     static void Tick(Main main, string package, bool on)
     {
-        Enumerable.Range(1, 10).Select(i => Control<CheckBox>(main, "InstallCB" + i)).First(c => c.Text.StartsWith(package)).Checked = on;
+        Enumerable.Range(1, 10).Select(i => Disc.Get<CheckBox>(main, "InstallCB" + i)).First(c => c.Text.StartsWith(package)).Checked = on;
     }
 
     /// <summary>Runs the install and answers the closing questions; gives each item's line and the summary.</summary>
@@ -49,17 +40,17 @@ public class InstallRunTests
         string[] lines = null;
         Disc.OnForm<ProgressEnd>(f =>
         {
-            if (!Control<Button>(f, closeWith).Visible)
+            if (!Disc.Get<Button>(f, closeWith).Visible)
             {
                 return false;
             }
-            lines = Enumerable.Range(1, 10).Select(i => Control<TextBox>(f, "ProgTB" + i)).Where(t => t.Text != "").Select(t => t.Text)
-                .Concat(new[] { Control<TextBox>(f, "ExplainTest5").Text }).ToArray();
+            lines = Enumerable.Range(1, 10).Select(i => Disc.Get<TextBox>(f, "ProgTB" + i)).Where(t => t.Text != "").Select(t => t.Text)
+                .Concat(new[] { Disc.Get<TextBox>(f, "ExplainTest5").Text }).ToArray();
             Disc.Answer(answers);
-            Click(f, closeWith + "_Click");
+            Disc.Click(f, closeWith + "_Click");
             return true;
         });
-        Click(main, "NextButton_Click");
+        Disc.Click(main, "NextButton_Click");
         return lines;
     }
 
@@ -130,9 +121,9 @@ public class InstallRunTests
         });
         Disc.OnForm<TCPIPPortSelect>(f =>
         {
-            var list = Control<ListBox>(f, "PortSelect_LB");
+            var list = Disc.Get<ListBox>(f, "PortSelect_LB");
             list.SelectedItem = "ip_127.0.0.3";
-            Click(f, "OK_BT_Click");
+            Disc.Click(f, "OK_BT_Click");
             return true;
         });
         // Yes: the LAN Setting Tool before the driver.

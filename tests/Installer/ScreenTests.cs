@@ -17,40 +17,36 @@ public class ScreenTests
         return main;
     }
 
-    static T Control<T>(Form f, string name) { return Disc.Get<T>(f, name); }
-
-    static void Click(Form f, string handler) { Disc.Call(f, handler, f, EventArgs.Empty); }
-
     /// <summary>Start screen, Install, licence ticked and confirmed, Wait: the install selection.</summary>
-    static Main InstallSelection()
+    internal static Main InstallSelection()
     {
         var main = OpenMain();
-        Click(main, "InstallButton_Click");
-        Control<CheckBox>(main, "LicenseCheckB").Checked = true;
+        Disc.Click(main, "InstallButton_Click");
+        Disc.Get<CheckBox>(main, "LicenseCheckB").Checked = true;
         Disc.Answer(DialogResult.OK);
-        Click(main, "NextButton_Click");
+        Disc.Click(main, "NextButton_Click");
         return main;
     }
 
-    static void SelectModel(Main main, int index)
+    internal static void SelectModel(Main main, int index)
     {
-        Control<ComboBox>(main, "PrinterNameCB").SelectedIndex = index;
+        Disc.Get<ComboBox>(main, "PrinterNameCB").SelectedIndex = index;
     }
 
     static string[] Packages(Main main)
     {
-        return Enumerable.Range(1, 10).Select(i => Control<CheckBox>(main, "InstallCB" + i))
+        return Enumerable.Range(1, 10).Select(i => Disc.Get<CheckBox>(main, "InstallCB" + i))
             .Where(c => c.Visible).Select(c => (c.Checked ? "+" : "-") + (c.Enabled ? "" : "#") + c.Text).ToArray();
     }
 
     static CheckBox Package(Main main, string text)
     {
-        return Enumerable.Range(1, 10).Select(i => Control<CheckBox>(main, "InstallCB" + i)).First(c => c.Visible && c.Text.StartsWith(text));
+        return Enumerable.Range(1, 10).Select(i => Disc.Get<CheckBox>(main, "InstallCB" + i)).First(c => c.Visible && c.Text.StartsWith(text));
     }
 
     static string[] Tree(Main main)
     {
-        return Control<TreeView>(main, "PortTV").Nodes.Cast<TreeNode>()
+        return Disc.Get<TreeView>(main, "PortTV").Nodes.Cast<TreeNode>()
             .Select(n => n.Text + ":" + string.Join(",", n.Nodes.Cast<TreeNode>().Select(c => c.Text))).ToArray();
     }
 
@@ -63,10 +59,10 @@ public class ScreenTests
         string opened = null;
         Disc.OnForm<LanguageSelect>(f =>
         {
-            var box = Control<ComboBox>(f, "LanguageCBox");
+            var box = Disc.Get<ComboBox>(f, "LanguageCBox");
             offered = box.Items.Cast<string>().ToArray();
             box.SelectedItem = "日本語";
-            Click(f, "OKButton_Click");
+            Disc.Click(f, "OKButton_Click");
             return true;
         });
         Disc.OnForm<Main>(f => { opened = f.Text; f.Close(); return true; });
@@ -76,7 +72,7 @@ public class ScreenTests
 
         // Cancel ends the setup without Main.
         opened = null;
-        Disc.OnForm<LanguageSelect>(f => { Click(f, "button2_Click_1"); return true; });
+        Disc.OnForm<LanguageSelect>(f => { Disc.Click(f, "button2_Click_1"); return true; });
         Disc.OnForm<Main>(f => { opened = f.Text; f.Close(); return true; });
         start.Invoke(null, null);
         Assert.Null(opened);
@@ -104,21 +100,21 @@ public class ScreenTests
     {
         if (Disc.InHost(this)) return;
         var main = OpenMain();
-        var title = Control<TextBox>(main, "Title");
-        Click(main, "ManualButton_MouseEnter");
+        var title = Disc.Get<TextBox>(main, "Title");
+        Disc.Click(main, "ManualButton_MouseEnter");
         Assert.Equal("Manual", title.Text);
-        Assert.Equal("Opens the manuals of your printer.", Control<TextBox>(main, "ExplainText1").Text);
-        Click(main, "ManualButton_MouseLeave");
+        Assert.Equal("Opens the manuals of your printer.", Disc.Get<TextBox>(main, "ExplainText1").Text);
+        Disc.Click(main, "ManualButton_MouseLeave");
         Assert.Equal("Welcome to FP Printer Setup", title.Text);
 
         Disc.Answer(DialogResult.No);
-        Click(main, "EndButton_Click");
+        Disc.Click(main, "EndButton_Click");
         Assert.Equal("Do you want to exit the setup?", Disc.Messages[0]);
         Assert.True(main.Visible);
 
-        Click(main, "InstallButton_Click");
+        Disc.Click(main, "InstallButton_Click");
         Assert.Equal("License agreement", title.Text);
-        Click(main, "LogoPicture_Click");
+        Disc.Click(main, "LogoPicture_Click");
         Assert.Equal("Welcome to FP Printer Setup", title.Text);
     }
 
@@ -127,26 +123,26 @@ public class ScreenTests
     {
         if (Disc.InHost(this)) return;
         var main = OpenMain();
-        Click(main, "InstallButton_Click");
-        var next = Control<Button>(main, "NextButton");
-        var tick = Control<CheckBox>(main, "LicenseCheckB");
+        Disc.Click(main, "InstallButton_Click");
+        var next = Disc.Get<Button>(main, "NextButton");
+        var tick = Disc.Get<CheckBox>(main, "LicenseCheckB");
         Assert.False(next.Enabled);
         tick.Checked = true;
         Assert.True(next.Enabled);
 
         // Declining the confirmation unticks the licence.
         Disc.Answer(DialogResult.Cancel, DialogResult.OK);
-        Click(main, "NextButton_Click");
+        Disc.Click(main, "NextButton_Click");
         Assert.False(tick.Checked);
         Assert.False(next.Enabled);
 
         tick.Checked = true;
         string wait = null;
-        Disc.OnForm<Wait>(f => { wait = Control<Label>(f, "WaitLbl").Text; return true; });
-        Click(main, "NextButton_Click");
+        Disc.OnForm<Wait>(f => { wait = Disc.Get<Label>(f, "WaitLbl").Text; return true; });
+        Disc.Click(main, "NextButton_Click");
         Assert.Equal("Please wait...", wait);
-        Assert.Equal("Install selection", Control<TextBox>(main, "Title").Text);
-        Assert.Equal(new[] { "SP-100", "SP-200" }, Control<ComboBox>(main, "PrinterNameCB").Items.Cast<string>().ToArray());
+        Assert.Equal("Install selection", Disc.Get<TextBox>(main, "Title").Text);
+        Assert.Equal(new[] { "SP-100", "SP-200" }, Disc.Get<ComboBox>(main, "PrinterNameCB").Items.Cast<string>().ToArray());
         Assert.Equal(new[] { "+Printer driver", "-OPOS driver", "+Printer utility", "+Status monitor", "-(LAN)Port quick setup - Network", "-(LAN)Port manager - Network" }, Packages(main));
     }
 
@@ -202,7 +198,7 @@ public class ScreenTests
         int step = 0;
         Disc.OnForm<Detail>(f =>
         {
-            var name = Control<TextBox>(f, "PrDrvNameText");
+            var name = Disc.Get<TextBox>(f, "PrDrvNameText");
             if (Disc.Messages.Count < step)
             {
                 return false;
@@ -215,14 +211,14 @@ public class ScreenTests
                 case 3: name.Text = "プリンタプリンタプリンタプ"; break;
                 default:
                     name.Text = "My SP-100";
-                    Control<CheckBox>(f, "DefaultPrinter").Checked = false;
-                    Control<CheckBox>(f, "OldPrinter").Checked = true;
+                    Disc.Get<CheckBox>(f, "DefaultPrinter").Checked = false;
+                    Disc.Get<CheckBox>(f, "OldPrinter").Checked = true;
                     break;
             }
-            Click(f, "OKBtn_Click");
+            Disc.Click(f, "OKBtn_Click");
             return step > 4;
         });
-        Click(main, "DetailButton_Click");
+        Disc.Click(main, "DetailButton_Click");
         Assert.Equal(new[]
         {
             "Enter the printer driver name.",
@@ -246,10 +242,10 @@ public class ScreenTests
             string[] listed = null;
             Disc.OnForm<TCPIPPortSelect>(f =>
             {
-                var list = Control<ListBox>(f, "PortSelect_LB");
+                var list = Disc.Get<ListBox>(f, "PortSelect_LB");
                 listed = list.Items.Cast<string>().ToArray();
                 list.SelectedIndex = pick < 0 ? list.Items.Count - 1 : list.Items.IndexOf("ip_127.0.0.8");
-                Click(f, "OK_BT_Click");
+                Disc.Click(f, "OK_BT_Click");
                 return true;
             });
             dialog.ShowDialog();
@@ -265,18 +261,18 @@ public class ScreenTests
         if (Disc.InHost(this)) return;
         var main = OpenMain();
         Disc.Answer();
-        Click(main, "ManualButton_Click");
+        Disc.Click(main, "ManualButton_Click");
         Assert.Equal("A PDF reader is needed to read the manuals.", Disc.Messages[0]);
-        var list = Control<ListBox>(main, "ManualLBox");
+        var list = Disc.Get<ListBox>(main, "ManualLBox");
         Assert.Equal(new[] { "Software installation guide", "Utility manual" }, list.Items.Cast<string>().ToArray());
         SelectModel(main, 1);
         Assert.Equal(new[] { "Installation manual", "Printer driver manual", "LAN interface manual", "LAN Setting Tool manual" }, list.Items.Cast<string>().ToArray());
 
         // This host has no application for PDF files; the LAN Setting Tool manual is not on the disc.
         list.SelectedIndex = 0;
-        Click(main, "NextButton_Click");
+        Disc.Click(main, "NextButton_Click");
         list.SelectedIndex = 3;
-        Click(main, "NextButton_Click");
+        Disc.Click(main, "NextButton_Click");
         Assert.Equal(new[] { "The manual could not be opened.", "The manual file was not found." }, Disc.Messages.Skip(1).ToArray());
     }
 }
