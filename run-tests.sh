@@ -7,6 +7,10 @@ export FP_RUN=${FP_RUN:-$PWD/out/testrun}
 source stubs/host-env.sh
 if [ -z "$DISPLAY" ]; then
     export DISPLAY=:99
-    pgrep -x Xvfb > /dev/null || { Xvfb :99 -screen 0 1024x768x24 > /dev/null 2>&1 & sleep 1; }
+    # -noreset: without it Xvfb resets when its last client leaves and refuses the next for a moment.
+    if [ ! -S /tmp/.X11-unix/X99 ]; then
+        Xvfb :99 -noreset -screen 0 1024x768x24 > /dev/null 2>&1 &
+        for i in $(seq 50); do [ -S /tmp/.X11-unix/X99 ] && break; sleep 0.1; done
+    fi
 fi
 dotnet test tests/Tests.csproj "$@"
