@@ -985,6 +985,8 @@ namespace FP_Printer_Installer
             int j = 0;
             int i;
 
+            // Mono keeps the selection of removed nodes; Windows drops it with them.
+            PortTV.SelectedNode = null;
             PortTV.Nodes.Clear();
 
             for (i = 0; i < PortSt.Length / PortSt.Rank; i++)

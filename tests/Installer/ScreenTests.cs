@@ -187,6 +187,18 @@ public class ScreenTests
         Assert.Equal(new[] { "USB:USB001,USB002", "Parallel port:LPT1:,LPT2:", "Serial port:COM1:,COM2:", "Network:TCP/IP port (LAN Setting Tool)" }, Tree(main));
         SelectModel(main, 0);
         Assert.StartsWith("Network:New TCP/IP port,", Tree(main)[2]);
+
+        // LPT2: chosen, then the other model: the tree is built again, and its groups still open
+        // by a click on their [+]. A group opened while it is chosen chooses its first port.
+        var tree = Disc.Get<TreeView>(main, "PortTV");
+        tree.SelectedNode = tree.Nodes[1].Nodes[1];
+        SelectModel(main, 1);
+        TreeNode group = tree.Nodes[1];
+        Disc.Call(tree, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, group.Bounds.Left - tree.Indent + 9, group.Bounds.Top + 2, 0));
+        Assert.True(group.IsExpanded);
+        tree.SelectedNode = tree.Nodes[2];
+        tree.Nodes[2].Expand();
+        Assert.Equal("COM1:", main.portName);
     }
 
     [Fact]
