@@ -374,6 +374,8 @@ namespace FP_Printer_Installer
             OPOS_SetupRUN();
 
             System.Windows.Forms.Application.Exit();
+            // Under Mono, Application.Exit in this modal dialog leaves the outer message loop running.
+            Environment.Exit(0);
         }
 
         private bool WinDrvInstall()

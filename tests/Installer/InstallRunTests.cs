@@ -128,14 +128,14 @@ public class InstallRunTests
         });
         // Yes: the LAN Setting Tool before the driver.
         Disc.Answer(DialogResult.Yes);
-        string[] lines = Install(main, "FinButton", DialogResult.No);
+        string[] lines = Install(main, "CloseButton", DialogResult.No);
 
         Assert.EndsWith(Path.Combine("LANTool", "LANSettingTool.exe"), tool.Replace('\\', Path.DirectorySeparatorChar));
         Assert.StartsWith("LAN Setting Tool", lines[0]);
         Assert.EndsWith(" ... Done", lines[0]);
         Assert.EndsWith(" ... Completed", lines[1]);
         Assert.Equal("\r\nClick Close to return to the start screen, or Finish to end the setup.", lines[2]);
-        // Finish asks the reboot question (answered No).
+        // Close asks the reboot question (answered No).
         Assert.Equal("Restart the computer now to complete the installation?", Disc.Messages.Last());
         var lpstat = Process.Start(new ProcessStartInfo("lpstat", "-v SP-200_Printer -d") { UseShellExecute = false, RedirectStandardOutput = true });
         string cups = lpstat.StandardOutput.ReadToEnd();
@@ -143,6 +143,25 @@ public class InstallRunTests
         // Detail said not to make it the default.
         Assert.Contains("system default destination: Other_Printer", cups);
         Run("lpadmin", "-x Other_Printer");
+    }
+
+    [Fact]
+    public void FinishAsksTheRebootQuestionThenEndsTheSetup()
+    {
+        string log = Environment.GetEnvironmentVariable("FP_REBOOT_LOG");
+        if (Disc.InHost(this))
+        {
+            // The child process ended at Finish, after the reboot question (answered Yes).
+            Assert.Contains("Win32Shutdown Flags=6", File.ReadAllText(log));
+            return;
+        }
+        Uninstall("SP-200_Printer");
+        File.Delete(log);
+        var main = Selection(1, "Parallel port", "LPT1:");
+        Tick(main, "Printer utility", false);
+        Tick(main, "Status monitor", false);
+        Install(main, "FinButton", DialogResult.Yes);
+        Assert.Fail("Setup.exe still runs after Finish.");
     }
 
     [Fact]
