@@ -196,12 +196,16 @@ namespace FP_Printer_Installer
 
         /// <summary>
         /// Turns the display name back into a folder code. The names must match row 2 of LangFolder
-        /// exactly; any name not listed here falls back to "en".
+        /// exactly; no choice, or any name not listed here, falls back to "en".
         /// </summary>
         private void OKButton_Click(object sender, System.EventArgs e)
         {
             //LanguageMode設定保存
-            if (LanguageCBox.SelectedItem.Equals("日本語"))
+            if (LanguageCBox.SelectedItem == null)
+            {
+                culture = "en";
+            }
+            else if (LanguageCBox.SelectedItem.Equals("日本語"))
             {
                 culture = "ja";
             }

@@ -208,8 +208,8 @@ namespace FP_Printer_Installer
 		   
             const int PreHeaderCount = 80;  //フォルダパスの最大データ長
 			
-			//OSバージョンに"4.9"を含む場合
-            if (osVersionSt.IndexOf("4.9") > 0)
+			//OSバージョンが"4.9"で始まる場合
+            if (osVersionSt.StartsWith("4.9"))
             {
                 //アラビア語用の表示
                 if (selectLanguageMode.StartsWith("ar"))
