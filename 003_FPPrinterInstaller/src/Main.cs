@@ -670,8 +670,8 @@ namespace FP_Printer_Installer
                         // ports and packages are built there as well, and portName is cleared.
                         // With two identical display names the first one wins.
                         PrinterNameCB.Text = PrinterNameCB.Items[nowsel].ToString();
-                        PortSelect_Dispose(nowsel);
                         InstSelect_Dispose(nowsel);
+                        PortSelect_Dispose(nowsel);
 
                         InstallPanel1.ScrollControlIntoView(DetailButton);
                         PrinterNameCB.Focus();
@@ -1531,9 +1531,9 @@ namespace FP_Printer_Installer
         private void PortTV_MouseDown(object sender, MouseEventArgs e)
         {
             // MouseDown fires before the TreeView moves its selection, so the node under the
-            // pointer is selected here first. A click on empty space gives null and leaves
-            // portName unchanged.
-            PortTV.SelectedNode = PortTV.GetNodeAt(e.X, e.Y);
+            // pointer is selected here first. A click on empty space keeps the chosen node, so
+            // the tree still shows the port that portName holds.
+            PortTV.SelectedNode = PortTV.GetNodeAt(e.X, e.Y) ?? PortTV.SelectedNode;
             NowNode = PortTV.SelectedNode;
 
             string selecPath;

@@ -245,12 +245,11 @@ namespace FP_Printer_Installer
                     if (Data.Length == Select)
                     {
                         i++;
-                        do
+                        while (i < ProgTBArray.Count)
                         {
                             ((TextBox)ProgTBArray[i]).Visible = false;
                             ((TextBox)ProgTBArray[i++]).Font = new Font("MS UI Gothic", 11f, FontStyle.Regular);
                         }
-                        while (i < ProgTBArray.Count);
                         break;
                     }
                 }
@@ -329,6 +328,10 @@ namespace FP_Printer_Installer
                 else if (pnpDecision == "true")
                 {                    
                     BeforePr = new ArrayList();
+                    foreach (string printer in PrinterSettings.InstalledPrinters)
+                    {
+                        BeforePr.Add(printer);
+                    }
                     
                     Progress_timer.Enabled = true;
                     
@@ -943,8 +946,9 @@ namespace FP_Printer_Installer
             // ExitCode has to be read before the Close below, because after Close the Process
             // object no longer holds the exit information and ExitCode throws. "{0:X}" gives
             // upper-case hex without leading zeros, and a negative code is shown in its 32-bit
-            // two's-complement form, so the test below compares against that text.
-            int exitCode = Convert.ToInt32(Process.ExitCode);
+            // two's-complement form, so the test below compares against that text. When DPInst
+            // was never started (result false) there is no exit code, and 0 stands in for it.
+            int exitCode = result ? Convert.ToInt32(Process.ExitCode) : 0;
             string excode = string.Format("{0:X}", exitCode);
 
             if (Process != null)
@@ -964,6 +968,7 @@ namespace FP_Printer_Installer
                 ((TextBox)ProgTBArray[j]).Font = new Font("MS UI Gothic", 10f, FontStyle.Bold);
                 ((TextBox)ProgTBArray[j]).Refresh();
                 ProgressUpdate(sender, e);
+                return;
             }
 
             if (((TextBox)ProgTBArray[j]).Text.IndexOf(InstSelectSt[0]) >= 0)
@@ -1353,8 +1358,11 @@ namespace FP_Printer_Installer
                     ErrorInst.Add(InstallName);
                 }                
             }
-            SuccessInst.Add(InstallName);
-            OPOSSetupData.Add(DataConfFile[j]);
+            if (!ErrorInst.Contains(InstallName))
+            {
+                SuccessInst.Add(InstallName);
+                OPOSSetupData.Add(DataConfFile[j]);
+            }
             ((TextBox)ProgTBArray[j]).Font = new Font("MS UI Gothic", 10f, FontStyle.Bold);
             ((TextBox)ProgTBArray[j]).Refresh();
             ProgressUpdate(sender, e);
@@ -2073,7 +2081,8 @@ namespace FP_Printer_Installer
             // differ. Before [A, C] and after [A, B, C] stops at index 1 and picks B. Before [A,
             // B] and after [A, B, C] runs out at i = 2 and picks AfterPr[2], which is C. This
             // relies on AfterPr holding more printers than BeforePr, which Process_Exited checks
-            // by comparing counts.
+            // by comparing counts. After DPInst no printer may have been added; printerName then
+            // stays null and no default is set.
             for (i = 0; i < BeforePr.Count; i++)
             {
                 if (((String)BeforePr[i]).CompareTo((String)AfterPr[i]) != 0)
@@ -2083,12 +2092,12 @@ namespace FP_Printer_Installer
                 }
             }
 
-            if (i == BeforePr.Count)
+            if (i == BeforePr.Count && i < AfterPr.Count)
             {
                 printerName = (String)AfterPr[i];
             }
 
-            if (SettingData.DefaultPrinter == true)
+            if (SettingData.DefaultPrinter == true && printerName != null)
             {
                 SetDefaultPrinter(printerName);
             }
@@ -2147,7 +2156,7 @@ namespace FP_Printer_Installer
             bool SecondFlag = false;
             ServiceController WinService = new ServiceController("spooler", ".");
 
-            string LMPath = DataFile[LMNo];
+            string LMPath = DataFile[j];
             LMFolderPath = Path.GetDirectoryName(LMPath);
 
             //サービスの再起動
@@ -2173,12 +2182,12 @@ namespace FP_Printer_Installer
                 DataPath += "\\x32";
             }
 
-            // DataConfFile[LMNo] is appended directly to both folders, so it must begin with a
-            // path separator. Both paths come from entry LMNo, not the current item j. For
+            // DataConfFile[j] is appended directly to both folders, so it must begin with a
+            // path separator. Both paths come from the current item j. For
             // example, folder "D:\Drv" and entry "\a.dll" on 64-bit copy "D:\Drv\x64\a.dll" over
             // "<System folder>\a.dll".
-            string TmpDataPath = DataPath + DataConfFile[LMNo];
-            string TmpDriverDataPath = DriverDataPath + DataConfFile[LMNo];
+            string TmpDataPath = DataPath + DataConfFile[j];
+            string TmpDriverDataPath = DriverDataPath + DataConfFile[j];
 
             Stopwatch stopWatch = new Stopwatch();
 
@@ -2255,7 +2264,9 @@ namespace FP_Printer_Installer
                     // XOR clears the bit only because it was tested as set just above.
                     pi.Attributes = pi.Attributes ^ PRINTER_ATTRIBUTE_ENABLE_BIDI;
 
-                    Marshal.StructureToPtr(pi, pPrinter, true);
+                    // false: the string pointers in the buffer point into the spooler's own data
+                    // and must not be freed.
+                    Marshal.StructureToPtr(pi, pPrinter, false);
                     // Level 2 with Command 0 writes the changed attributes back.
                     SetPrinter(hPrinter, 2, pPrinter, 0);
 

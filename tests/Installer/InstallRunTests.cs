@@ -160,8 +160,24 @@ public class InstallRunTests
         var main = Selection(1, "Parallel port", "LPT1:");
         Tick(main, "Printer utility", false);
         Tick(main, "Status monitor", false);
+        // A click on empty space of the port tree keeps LPT1: chosen.
+        var tree = Disc.Get<TreeView>(main, "PortTV");
+        Disc.Call(tree, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 100, tree.Height - 10, 0));
+        Assert.Equal("LPT1:", tree.SelectedNode.Text);
         Install(main, "FinButton", DialogResult.Yes);
         Assert.Fail("Setup.exe still runs after Finish.");
+    }
+
+    [Fact]
+    public void ProgressShowsTenItemsInItsTenLines()
+    {
+        if (Disc.InHost(this)) return;
+        var main = new Main { InstData = Enumerable.Range(1, 10).Select(n => "Item " + n).ToArray(), portName = "LPT1:" };
+        using (var progress = new ProgressEnd { Owner = main })
+        {
+            Disc.Call(progress, "ProgressEnd_Load", progress, EventArgs.Empty);
+            Assert.Equal(main.InstData, Enumerable.Range(1, 10).Select(i => Disc.Get<TextBox>(progress, "ProgTB" + i).Text));
+        }
     }
 
     [Fact]
@@ -178,6 +194,22 @@ public class InstallRunTests
         Assert.StartsWith("Printer driver", lines[0]);
         Assert.EndsWith(" ... Failed", lines[0]);
         Assert.Contains("   Printer driver\r\n", lines.Last());
+
+        // Without its INF file DPInst is not started: the driver is listed as failed.
+        File.Move("../Driver/SP-100/SP100.inf", "../Driver/SP-100/SP100.off");
+        try
+        {
+            main = Selection(0, "USB", null);
+            Tick(main, "Printer utility", false);
+            Tick(main, "Status monitor", false);
+            lines = Install(main, "CloseButton");
+        }
+        finally
+        {
+            File.Move("../Driver/SP-100/SP100.off", "../Driver/SP-100/SP100.inf");
+        }
+        Assert.EndsWith(" ... Failed", lines[0]);
+        Assert.Equal("The installation file was not found.", Disc.Messages.Last());
 
         // OPOS excludes the driver; the quick setup comes with the port manager.
         main = Selection(0, "USB", null);
