@@ -387,11 +387,13 @@ namespace LANSettingTool
 			{
 				info.Arguments			= cmd;
 
-				Process p				= Process.Start(info);
-				// Output is read to the end before WaitForExit, so a full output pipe cannot stall
-				// both the child and this wait.
-				string res				= p.StandardOutput.ReadToEnd();
-				p.WaitForExit();
+				using(Process p			= Process.Start(info))
+				{
+					// Output is read to the end before WaitForExit, so a full output pipe cannot
+					// stall both the child and this wait.
+					string res			= p.StandardOutput.ReadToEnd();
+					p.WaitForExit();
+				}
 			}
 		}
 
