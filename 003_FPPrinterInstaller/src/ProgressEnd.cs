@@ -293,17 +293,17 @@ namespace FP_Printer_Installer
             }
             else if (((TextBox)ProgTBArray[j]).Text.CompareTo(InstSelectSt[0]) == 0)
             {
+                // The snapshot is taken before any launch, by printui or DPInst, so the new
+                // printer can be found by comparing it with AfterPr.
+                BeforePr = new ArrayList();
+                foreach (string printer in PrinterSettings.InstalledPrinters)
+                {
+                    BeforePr.Add(printer);
+                }
+
                 // Windowsドライバインストールの場合
                 if ((portName.StartsWith("COM")) || (portName.StartsWith(InstallSt[13])) || pnpDecision != "true")
                 {
-                    // The snapshot is taken before any launch so the new printer can be found by
-                    // comparing it with AfterPr.
-                    BeforePr = new ArrayList();
-                    foreach (string printer in PrinterSettings.InstalledPrinters)
-                    {
-                        BeforePr.Add(printer);
-                    }
-
                     InstallName = ((TextBox)ProgTBArray[j]).Text;
                     Progress_timer.Enabled = true;
 
@@ -327,12 +327,6 @@ namespace FP_Printer_Installer
                 }
                 else if (pnpDecision == "true")
                 {                    
-                    BeforePr = new ArrayList();
-                    foreach (string printer in PrinterSettings.InstalledPrinters)
-                    {
-                        BeforePr.Add(printer);
-                    }
-                    
                     Progress_timer.Enabled = true;
                     
                     result = DrvPackPreinstall();
