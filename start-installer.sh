@@ -3,8 +3,8 @@
 # and starts Setup.exe on the current display.
 set -e
 cd "$(dirname "$0")"
-dotnet build 002_LANSettingTool/LANSettingTool.csproj -nologo -v q
-dotnet build 001_FPPrinterInstaller/Setup.csproj -nologo -v q
+dotnet build LANSettingTool/LANSettingTool.csproj -nologo -v q
+dotnet build FPPrinterInstaller/Setup.csproj -nologo -v q
 source stubs/host-env.sh
 cd out/disc/Setup
 exec mono Setup.exe "$@"

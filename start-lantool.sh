@@ -4,7 +4,7 @@
 # Arguments go to the tool, e.g. ./start-lantool.sh /ja
 set -e
 cd "$(dirname "$0")"
-dotnet build 002_LANSettingTool/LANSettingTool.csproj -nologo -v q
+dotnet build LANSettingTool/LANSettingTool.csproj -nologo -v q
 source stubs/host-env.sh
 cd out/disc/LANTool
 exec mono LANSettingTool.exe "$@"
