@@ -126,7 +126,7 @@ namespace FP_Printer_Installer
         private string prName;
         private string[] PortSt;
         private string utyCopyName;
-        private string[] BoudrateValue;
+        private string[] BaudrateValue;
         private int LanguageIn = 1;
         private int count;
         private Process Process;
@@ -182,7 +182,7 @@ namespace FP_Printer_Installer
             TitleName = appSettings.DisplayTitle;
             InstallSt = appSettings.Install;
             PrPortFilePath = appSettings.PrPortPath;
-            BoudrateValue = appSettings.BoudrateValue;
+            BaudrateValue = appSettings.BaudrateValue;
             LanguageFileName = appSettings.LanguageFileName;
             PortSt = appSettings.Port;
 
@@ -1719,13 +1719,13 @@ namespace FP_Printer_Installer
         private void setComPort()
         {
             // Writes a value named after portName, which starts with COM, under the HKLM Ports
-            // key, with the first BoudrateValue entry as its data. Writing HKLM needs
+            // key, with the first BaudrateValue entry as its data. Writing HKLM needs
             // administrator rights. Any failure, that one included, shows ErrorSt[16], and the
             // install still counts as done.
             string path = "Software\\Microsoft\\Windows NT\\CurrentVersion\\Ports";
 
             string Name = portName;
-            string Value = BoudrateValue[0];
+            string Value = BaudrateValue[0];
             try
             {
                 Microsoft.Win32.RegistryKey regkey =

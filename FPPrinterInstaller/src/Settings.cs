@@ -9,12 +9,12 @@ using System.Management;
 //XMLファイルに組み込んだ設定項目を読み出すクラスの定義
 namespace FP_Printer_Installer
 {
-//	２１、２３工程のタイトル・フィールドの定義
+//	タイトル・フィールドの定義
 	public class Settings
 	{
-		private string[] _diptitle = null;				//２１工程のフレームタイトル
-		private string[] _title = null;					//２３工程のフレームタイトル
-		private string[] _titleExp = null;				//１８工程のフレームタイトル
+		private string[] _diptitle = null;				//ウィンドウのタイトル
+		private string[] _title = null;					//画面のタイトル
+		private string[] _titleExp = null;				//画面のタイトルの説明
 		private int _language = 0;
 		private string[] _liceSt = null;				//看板・同意書の下位階層のコントロールのテキスト
 		private string[] _insSt = null;					//インストール対象選択の下位階層のコントロールのテキスト
@@ -25,8 +25,8 @@ namespace FP_Printer_Installer
 		private string[] _endSt = null;					//仕上げの下位階層のボタンテキスト
 		private string[] _finSt = null;					//インストール完了の下位階層のコントロールのテキスト
 		private string[] _detSt = null;					//詳細説明の下位階層のコントロールのテキスト
-		private string[] _langageselectSt = null;		//言語切替の下位階層のコントロールのテキスト
-		private string[] _boudrateSt = null;			//ボーレート値の下位階層のコントロールのテキスト
+		private string[] _languageSelectSt = null;		//言語切替の下位階層のコントロールのテキスト
+		private string[] _baudrateSt = null;			//ボーレート値の下位階層のコントロールのテキスト
 		private string[] _TCPIPPortSt = null;			//TCPIPポート値の下位階層のコントロールのテキスト
 		private string[] _portMonitorFile = null;		//LAN設定ツールが使用するファイル名とポートモニタ名
 		private string[] _portAddingSt = null;			//LAN設定ツール ポート追加中のテキスト
@@ -65,13 +65,12 @@ namespace FP_Printer_Installer
 		public Settings()
 		{
 			//言語リソースのシステムに現在の言語を読み出す
-			object currentCultureUI = Thread.CurrentThread.CurrentUICulture;
 			// Matching is by prefix, so "fr-CA" selects French. The index chosen here must match
 			// the row order of langStr, because the same number selects the language folder.
-			string uiCulture = Convert.ToString(currentCultureUI);
+			string uiCulture = Convert.ToString(Thread.CurrentThread.CurrentUICulture);
 			if(uiCulture.StartsWith("fr"))
 			{
-				_language = 1;	//フランス語uiCulture
+				_language = 1;	//フランス語
 			}
 			else if(uiCulture.StartsWith("it"))
 			{
@@ -137,9 +136,9 @@ namespace FP_Printer_Installer
             // loaded. Moving it earlier gives null arrays there.
             _xmldata = Read();
             _errSt = UIStRead("ErrorSt");
-			_langageselectSt = UIStRead("LanguageSt");
+			_languageSelectSt = UIStRead("LanguageSt");
 			_TCPIPPortSt = UIStRead("TcpipportSt");
-			_boudrateSt = UIStRead("BoudrateSt");
+			_baudrateSt = UIStRead("BoudrateSt");
 			_portMonitorFile = UIStRead("PortMonitorFile");
 			_portAddingSt = UIStRead("PortAdding");
 			_lanSearchSt = UIStRead("LANSearch");
@@ -166,7 +165,7 @@ namespace FP_Printer_Installer
 		public string[] Finish { get{ return _finSt; } }
 		public string[] Detail { get{ return _detSt; } }
 		public string PrPortPath { get{ return _PrPortPath; } }
-		public string[] LanguageSelect { get{ return _langageselectSt; } }
+		public string[] LanguageSelect { get{ return _languageSelectSt; } }
 		/// <summary>
 		/// Gives the language folder name, such as "en" or "zh-TW", matching the index chosen in
 		/// the constructor.
@@ -178,7 +177,7 @@ namespace FP_Printer_Installer
 		public bool LanguageSelectControl { get{ return _LanguageSelect; } }
 		public bool RegionControl { get{ return _RegionLangSwitch; } }
 		public string[] TcpipSelect { get{ return _TCPIPPortSt; } }
-		public string[] BoudrateValue { get{ return _boudrateSt; } }
+		public string[] BaudrateValue { get{ return _baudrateSt; } }
 		public string[] PortMonitorFile { get{ return _portMonitorFile; } }
 		public string[] PortAdding { get{ return _portAddingSt; } }
 		public string[] LANSearch { get{ return _lanSearchSt; } }
@@ -437,28 +436,28 @@ namespace FP_Printer_Installer
 					{
 						if(rd.ReadString().CompareTo("true") == 0)
 						{
-							arPortCaption.Add(_portSt[2]);
+							arPortCaption.Add(_portSt[(int)PDLink.SERI]);
 						}
 					}
 					else if(rd.LocalName.Equals("Parallel"))
 					{
 						if(rd.ReadString().CompareTo("true") == 0)
 						{
-							arPortCaption.Add(_portSt[1]);
+							arPortCaption.Add(_portSt[(int)PDLink.PARA]);
 						}
 					}
 					else if(rd.LocalName.Equals("USB"))
 					{
 						if(rd.ReadString().CompareTo("true") == 0)
 						{
-							arPortCaption.Add(_portSt[0]);
+							arPortCaption.Add(_portSt[(int)PDLink.USB]);
 						}
 					}
 					else if(rd.LocalName.Equals("LAN"))
 					{
 						if(rd.ReadString().CompareTo("true") == 0)
 						{
-							arPortCaption.Add(_portSt[3]);
+							arPortCaption.Add(_portSt[(int)PDLink.WINTCP]);
 						}
 					}
 					
@@ -681,32 +680,32 @@ namespace FP_Printer_Installer
 					{
 						string str = rd.ReadString();
 						// Each value becomes a full path relative to the installer folder.
-						str = @getInstallPath(str);
+						str = getInstallPath(str);
 						arTitle.Add(str);
 					}
 					//任意のOPOSインストール先の名称を読み込む
 					else if(rd.LocalName.Equals("Opos"))
 					{
 						string str = rd.ReadString();
-						str = @getInstallPath(str);
+						str = getInstallPath(str);
 						//複数フォルダの場合、32/64 ビット分フォルダを追加する
 						if(0 > str.IndexOf(".exe"))
 						{
-							string[] sprit = str.Split(new Char[] {';'});
+							string[] parts = str.Split(new Char[] {';'});
 
-							string tmpstr = sprit[0];
-							if(0 <= sprit[sprit.Length-1].IndexOf(@"\"))
+							string tmpstr = parts[0];
+							if(0 <= parts[parts.Length-1].IndexOf(@"\"))
 							{
-							   tmpstr = str + @SetOPOSFile();
+							   tmpstr = str + SetOPOSFile();
 							}
 							else
 							{
-								for (int i = 1; i < (sprit.Length - 1); i++)
+								for (int i = 1; i < (parts.Length - 1); i++)
 								{
-									tmpstr = tmpstr + ";" + sprit[i];
+									tmpstr = tmpstr + ";" + parts[i];
 								}
-								tmpstr = tmpstr + @SetOPOSFile()
-								             + ";" + sprit[sprit.Length - 1];
+								tmpstr = tmpstr + SetOPOSFile()
+								             + ";" + parts[parts.Length - 1];
 							}
 							str = tmpstr;
 						}
@@ -716,35 +715,35 @@ namespace FP_Printer_Installer
 					else if(rd.LocalName.Equals("OposLan"))
 					{
 						string str = rd.ReadString();
-						str = @getInstallPath(str);
+						str = getInstallPath(str);
 						arTitle.Add(str);
 					}
 					//任意のユーティリティインストール先の名称を読み込む
 					else if(rd.LocalName.Equals("Utility"))
 					{
 						string str = rd.ReadString();
-						str = @getInstallPath(str);
+						str = getInstallPath(str);
 						arTitle.Add(str);
 					}
 					//任意のステータスモニタインストール先の名称を読み込む
 					else if(rd.LocalName.Equals("StMonitor"))
 					{
 						string str = rd.ReadString();
-						str = @getInstallPath(str);
+						str = getInstallPath(str);
 						arTitle.Add(str);
 					}
 					//任意のクイック印刷ツールインストール先の名称を読み込む
 					else if(rd.LocalName.Equals("Quick"))
 					{
 						string str = rd.ReadString();
-						str = @getInstallPath(str);
+						str = getInstallPath(str);
 						arTitle.Add(str);
 					}
 					//任意のポートモニタ設定ツールインストール先の名称を読み込む
 					else if(rd.LocalName.Equals("PrPort"))
 					{
 						string str = rd.ReadString();
-						str = @getInstallPath(str);
+						str = getInstallPath(str);
 						// Only the most recent PrPort value read is kept here. With several
 						// printers, the last one wins.
 						_PrPortInstallerPath = str;
@@ -754,112 +753,112 @@ namespace FP_Printer_Installer
 					else if(rd.LocalName.Equals("Admin"))
 					{
 						string str = rd.ReadString();
-						str = @getInstallPath(str);
+						str = getInstallPath(str);
 						arTitle.Add(str);
 					}
 					//任意のマニュアルインストール先の名称を読み込む
 					else if(rd.LocalName.Equals("Manual"))
 					{
 						string str = rd.ReadString();
-						str = @getInstallPath(str);
+						str = getInstallPath(str);
 						arTitle.Add(str);
 					}
 					//任意のこれからマニュアルインストール先の名称を読み込む
 					else if(rd.LocalName.Equals("SIMan"))
 					{
 						string str = rd.ReadString();
-						str = @getInstallPath(str);
+						str = getInstallPath(str);
 						arTitle.Add(str);
 					}
 					//任意のWindows製品マニュアルインストール先の名称を読み込む
 					else if(rd.LocalName.Equals("WDMan"))
 					{
 						string str = rd.ReadString();
-						str = @getInstallPath(str);
+						str = getInstallPath(str);
 						arTitle.Add(str);
 					}
 					//任意の取扱説明書インストール先の名称を読み込む
 					else if(rd.LocalName.Equals("UTMan"))
 					{
 						string str = rd.ReadString();
-						str = @getInstallPath(str);
+						str = getInstallPath(str);
 						arTitle.Add(str);
 					}
 					//任意のセットアップインストール先の名称を読み込む
 					else if(rd.LocalName.Equals("SMMan"))
 					{
 						string str = rd.ReadString();
-						str = @getInstallPath(str);
+						str = getInstallPath(str);
 						arTitle.Add(str);
 					}
 					//任意のインストールマニュアルインストール先の名称を読み込む
 					else if(rd.LocalName.Equals("INMan"))
 					{
 						string str = rd.ReadString();
-						str = @getInstallPath(str);
+						str = getInstallPath(str);
 						arTitle.Add(str);
 					}
 					//任意のOPOS Pro.ギャラリーインストール先の名称を読み込む
 					else if(rd.LocalName.Equals("OAPG"))
 					{
 						string str = rd.ReadString();
-						str = @getInstallPath(str);
+						str = getInstallPath(str);
 						arTitle.Add(str);
 					}
 					//任意のJavaPOS Pro.ギャラリーインストール先の名称を読み込む
 					else if(rd.LocalName.Equals("JAPG"))
 					{
 						string str = rd.ReadString();
-						str = @getInstallPath(str);
+						str = getInstallPath(str);
 						arTitle.Add(str);
 					}
 					//任意のAPI LibraryーインストールインストールPGギャラリーインストール先の名称を読み込む
 					else if(rd.LocalName.Equals("APILib"))
 					{
 						string str = rd.ReadString();
-						str = @getInstallPath(str);
+						str = getInstallPath(str);
 						arTitle.Add(str);
 					}
 					//任意のLANアダプタ設定ツールインストール先の名称を読み込む
 					else if(rd.LocalName.Equals("LANMan"))
 					{
 						string str = rd.ReadString();
-						str = @getInstallPath(str);
+						str = getInstallPath(str);
 						arTitle.Add(str);
 					}
 					//任意の無線LANアダプタ設定ツールインストール先の名称を読み込む
 					else if(rd.LocalName.Equals("WLANMan"))
 					{
 						string str = rd.ReadString();
-						str = @getInstallPath(str);
+						str = getInstallPath(str);
 						arTitle.Add(str);
 					}
 					//任意のLow LAN TOOLインストール先の名称を読み込む
 					else if(rd.LocalName.Equals("LowLANTool"))
 					{
 						string str = rd.ReadString();
-						str = @getInstallPath(str);
+						str = getInstallPath(str);
 						arTitle.Add(str);
 					}
 					//任意のLow LAN TOOL 取扱書インストール先の名称を読み込む
 					else if(rd.LocalName.Equals("LowLANMan"))
 					{
 						string str = rd.ReadString();
-						str = @getInstallPath(str);
+						str = getInstallPath(str);
 						arTitle.Add(str);
 					}
 					//任意のLow LAN TOOL 実行インストール先の名称を読み込む
 					else if(rd.LocalName.Equals("LowLANExecute"))
 					{
 						string str = rd.ReadString();
-						str = @getInstallPath(str);
+						str = getInstallPath(str);
 						arTitle.Add(str);
 					}
 					//任意のWindows 8.1 情報インストール先の名称を読み込む
 					else if (rd.LocalName.Equals("Win8.1Info"))
 					{
 						string str = rd.ReadString();
-						str = @getInstallPath(str);
+						str = getInstallPath(str);
 						arTitle.Add(str);
 					}
 				}
@@ -881,22 +880,20 @@ namespace FP_Printer_Installer
 			confxml = appPath + @"\" + langStr[_language,0] + @"\" + PrName + "_config.xml";
 
             //Windowsがインストールされているドライブ名を取得
-			string tmp = System.Environment.GetEnvironmentVariable("windir");
+			string windowsDrive = System.Environment.GetEnvironmentVariable("windir");
 			DriveInfo[] drives = DriveInfo.GetDrives();
 			foreach(DriveInfo d in drives)
 			{
-				// tmp is first the Windows folder, for example "C:\Windows". The first drive whose
-				// root, such as "C:\", occurs in it becomes tmp. The Opos value is then appended
-				// to that root.
-				if(0 <= tmp.IndexOf(d.Name))
+				// windowsDrive is first the Windows folder, for example "C:\Windows". The first
+				// drive whose root, such as "C:\", occurs in it becomes windowsDrive. The Opos
+				// value is then appended to that root.
+				if(0 <= windowsDrive.IndexOf(d.Name))
 				{
-					tmp = d.Name;
+					windowsDrive = d.Name;
 					break;	// Windows ドライバ決定
 				}
 			}
 
-            //システムフォルダ名を取得
-            string file = Environment.GetFolderPath(Environment.SpecialFolder.System);
             //OSビット数を調べて処理を分ける
             string programfoldername = SetProgramFile();
 
@@ -930,7 +927,7 @@ namespace FP_Printer_Installer
 					else if(rd.LocalName.Equals("Opos"))
 					{
 						string str = rd.ReadString();
-						arConfigData.Add(tmp + str);
+						arConfigData.Add(windowsDrive + str);
 					}
 					//OPOSのLAN対応インストール状態を取得
 					else if(rd.LocalName.Equals("OposLan"))
