@@ -24,7 +24,7 @@ namespace FP_Printer_Installer
 
         string[] DetailSt;
         string[] ErrorSt;
-        string tmp;
+        string OldDrvName;
         private string[] TitleName;
         
         private string Culture;
@@ -60,10 +60,10 @@ namespace FP_Printer_Installer
             this.Text = DetailSt[0];  //Detailウィンドウ
             PrDrvNameLbl.Text = DetailSt[1];  //プリンタドライバ名
             // Strips the first and last character, the surrounding quotes: "\"ABC\"" becomes
-            // "ABC". The name must be at least two characters long. tmp keeps the old name so an
-            // empty entry can be restored.
-            tmp = SettingData.PrinterDriverName.Substring(1, SettingData.PrinterDriverName.Length - 2);
-            PrDrvNameText.Text = tmp;// プリンタドライバ名
+            // "ABC". The name must be at least two characters long. OldDrvName keeps the old name
+            // so an empty entry can be restored.
+            OldDrvName = SettingData.PrinterDriverName.Substring(1, SettingData.PrinterDriverName.Length - 2);
+            PrDrvNameText.Text = OldDrvName;// プリンタドライバ名
             DefaultPrinter.Text = DetailSt[2];  //デフォルトプリンタ
             OldPrinter.Text = DetailSt[3];  //既存プリンタ
             OKBtn.Text = DetailSt[5];  //OK
@@ -76,10 +76,8 @@ namespace FP_Printer_Installer
             OldPrinter.Checked = SettingData.ExistPrinter;
             
 
-            //カルチャ情報の取得
-            object RegUILanguage = System.Threading.Thread.CurrentThread.CurrentUICulture;
             //カルチャ情報の保存
-            Culture = Convert.ToString(RegUILanguage);
+            Culture = Convert.ToString(System.Threading.Thread.CurrentThread.CurrentUICulture);
         }
 
         /// <summary>
@@ -208,7 +206,7 @@ namespace FP_Printer_Installer
             if (PrDrvNameText.Text.CompareTo("") == 0)
             {
                 ErrorMsg(ErrorSt[17]);    //入力必須項目です。
-                PrDrvNameText.Text = tmp;
+                PrDrvNameText.Text = OldDrvName;
                 PrDrvNameText.Focus();
                 PrDrvNameText.SelectAll();
                 return;

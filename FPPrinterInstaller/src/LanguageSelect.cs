@@ -78,7 +78,7 @@ namespace FP_Printer_Installer
             this.CancelButton.BackColor = System.Drawing.SystemColors.Control;
             this.CancelButton.Name = "CancelButton";
             this.CancelButton.UseVisualStyleBackColor = false;
-            this.CancelButton.Click += new System.EventHandler(this.button2_Click_1);
+            this.CancelButton.Click += new System.EventHandler(this.CancelButton_Click);
             // 
             // label1
             // 
@@ -141,16 +141,14 @@ namespace FP_Printer_Installer
             int langCount = 0;
             LanguageCBox.Items.Clear();
             //現在設定されている言語を取得
-            object RegUILanguage = Thread.CurrentThread.CurrentUICulture;
+            string uiCulture = Convert.ToString(Thread.CurrentThread.CurrentUICulture);
 
             //open the UIData.xml file
             string[,] LangFolder = new string[3, 12] { {"en", "fr", "it", "de", "es", "pt", "ar", "ja", "zh-CN", "zh-TW", "ko", "th" },
                                                        {"en", "fr", "it", "de", "es", "pt", "ar", "ja", "zh-CN", "zh-TW", "ko", "th" },
                                                        {"English", "Française", "Italiano", "Deutsch", "Español", "Português", "العربية", "日本語", "简体中文", "繁體中文", "한국어", "ไทย" } };
 
-            // LangFolder.Length is 36 and Rank is 2, so 36 / (2 + 1) gives 12, the number of
-            // columns. This only holds while the table has exactly three rows.
-            for (int i = 0; i < LangFolder.Length / (LangFolder.Rank + 1); i++)
+            for (int i = 0; i < LangFolder.GetLength(1); i++)
             {
                 // A language is offered only when its folder holds UIData.xml, so the list can be
                 // shorter than the table.
@@ -160,7 +158,7 @@ namespace FP_Printer_Installer
 
                     // Row 1 is matched by prefix against the current UI culture name, so "en-US"
                     // selects "English" and "zh-TW" selects "繁體中文".
-                    if (Convert.ToString(RegUILanguage).StartsWith(LangFolder[1, i]))
+                    if (uiCulture.StartsWith(LangFolder[1, i]))
                     {
                         // langCount counts only the languages added so far, so Items[langCount] is
                         // the entry just added, not column i.
@@ -189,7 +187,7 @@ namespace FP_Printer_Installer
         /// <summary>
         /// culture stays null here, so MyApplicationContext does not open Main and the setup ends.
         /// </summary>
-        private void button2_Click_1(object sender, System.EventArgs e)
+        private void CancelButton_Click(object sender, System.EventArgs e)
         {
             this.Close();
         }

@@ -36,14 +36,14 @@ namespace FP_Printer_Installer
             tmp_LangFlag = false;
 
             //現在設定されている言語を取得
-            object RegUILanguage = System.Threading.Thread.CurrentThread.CurrentUICulture;
+            string uiCulture = Convert.ToString(System.Threading.Thread.CurrentThread.CurrentUICulture);
 
             //open the UIData.xml file
             if (File.Exists(tmp_StartupFolder + "\\th\\UIData.xml"))
             {
                 getFolderCount++;
                 tmpLanguageMode = "th";
-                if (Convert.ToString(RegUILanguage).StartsWith("th"))
+                if (uiCulture.StartsWith("th"))
                 {
                     selectLanguageMode = "th";
                     tmp_LangFlag = true;
@@ -53,7 +53,7 @@ namespace FP_Printer_Installer
             {
                 getFolderCount++;
                 tmpLanguageMode = "ko";
-                if (Convert.ToString(RegUILanguage).StartsWith("ko"))
+                if (uiCulture.StartsWith("ko"))
                 {
                     selectLanguageMode = "ko";
                     tmp_LangFlag = true;
@@ -63,7 +63,7 @@ namespace FP_Printer_Installer
             {
                 getFolderCount++;
                 tmpLanguageMode = "zh-TW";
-                if (Convert.ToString(RegUILanguage).StartsWith("zh-TW"))
+                if (uiCulture.StartsWith("zh-TW"))
                 {
                     selectLanguageMode = "zh-TW";
                     tmp_LangFlag = true;
@@ -73,7 +73,7 @@ namespace FP_Printer_Installer
             {
                 getFolderCount++;
                 tmpLanguageMode = "zh-CN";
-                if (Convert.ToString(RegUILanguage).StartsWith("zh-CN"))
+                if (uiCulture.StartsWith("zh-CN"))
                 {
                     selectLanguageMode = "zh-CN";
                     tmp_LangFlag = true;
@@ -83,7 +83,7 @@ namespace FP_Printer_Installer
             {
                 getFolderCount++;
                 tmpLanguageMode = "ja";
-                if (Convert.ToString(RegUILanguage).StartsWith("ja"))
+                if (uiCulture.StartsWith("ja"))
                 {
                     selectLanguageMode = "ja";
                     tmp_LangFlag = true;
@@ -93,7 +93,7 @@ namespace FP_Printer_Installer
             {
                 getFolderCount++;
                 tmpLanguageMode = "ar";
-                if (Convert.ToString(RegUILanguage).StartsWith("ar"))
+                if (uiCulture.StartsWith("ar"))
                 {
                     selectLanguageMode = "ar";
                     tmp_LangFlag = true;
@@ -103,7 +103,7 @@ namespace FP_Printer_Installer
             {
                 getFolderCount++;
                 tmpLanguageMode = "pt";
-                if (Convert.ToString(RegUILanguage).StartsWith("pt"))
+                if (uiCulture.StartsWith("pt"))
                 {
                     selectLanguageMode = "pt";
                     tmp_LangFlag = true;
@@ -113,7 +113,7 @@ namespace FP_Printer_Installer
             {
                 getFolderCount++;
                 tmpLanguageMode = "es";
-                if (Convert.ToString(RegUILanguage).StartsWith("es"))
+                if (uiCulture.StartsWith("es"))
                 {
                     selectLanguageMode = "es";
                     tmp_LangFlag = true;
@@ -123,7 +123,7 @@ namespace FP_Printer_Installer
             {
                 getFolderCount++;
                 tmpLanguageMode = "de";
-                if (Convert.ToString(RegUILanguage).StartsWith("de"))
+                if (uiCulture.StartsWith("de"))
                 {
                     selectLanguageMode = "de";
                     tmp_LangFlag = true;
@@ -133,7 +133,7 @@ namespace FP_Printer_Installer
             {
                 getFolderCount++;
                 tmpLanguageMode = "it";
-                if (Convert.ToString(RegUILanguage).StartsWith("it"))
+                if (uiCulture.StartsWith("it"))
                 {
                     selectLanguageMode = "it";
                     tmp_LangFlag = true;
@@ -143,7 +143,7 @@ namespace FP_Printer_Installer
             {
                 getFolderCount++;
                 tmpLanguageMode = "fr";
-                if (Convert.ToString(RegUILanguage).StartsWith("fr"))
+                if (uiCulture.StartsWith("fr"))
                 {
                     selectLanguageMode = "fr";
                     tmp_LangFlag = true;
@@ -153,7 +153,7 @@ namespace FP_Printer_Installer
             {
                 getFolderCount++;
                 tmpLanguageMode = "en";
-                if (Convert.ToString(RegUILanguage).StartsWith("en"))
+                if (uiCulture.StartsWith("en"))
                 {
                     selectLanguageMode = "en";
                     tmp_LangFlag = true;
@@ -206,7 +206,7 @@ namespace FP_Printer_Installer
 			// toward the limit of 80.
 			int byte_count = System.Text.Encoding.GetEncoding("Shift_JIS").GetByteCount(currentDirePath);
 		   
-            const int PreHeaderCount = 80;  //フォルダパスの最大データ長
+            const int MaxFolderPathBytes = 80;  //フォルダパスの最大データ長
 			
 			//OSバージョンが"4.9"で始まる場合
             if (osVersionSt.StartsWith("4.9"))
@@ -244,7 +244,7 @@ namespace FP_Printer_Installer
             }
 
 			//パス長異常
-            if (byte_count > PreHeaderCount)
+            if (byte_count > MaxFolderPathBytes)
             {
                 if (selectLanguageMode.StartsWith("ar"))
                 {
@@ -327,9 +327,9 @@ namespace FP_Printer_Installer
     {
         public MyApplicationContext()
         {
-            var f1 = new LanguageSelect();
-            f1.Closed += new EventHandler(f1_Closed);
-            MainForm = f1;
+            var languageSelect = new LanguageSelect();
+            languageSelect.Closed += new EventHandler(LanguageSelect_Closed);
+            MainForm = languageSelect;
         }
 
         /// <summary>
@@ -337,7 +337,7 @@ namespace FP_Printer_Installer
         /// the loop from ending with LanguageSelect. When culture is null, MainForm stays
         /// LanguageSelect and the application exits.
         /// </summary>
-        void f1_Closed(object sender, EventArgs e)
+        void LanguageSelect_Closed(object sender, EventArgs e)
         {
             string culture = ((LanguageSelect)sender).culture;
 
@@ -348,9 +348,9 @@ namespace FP_Printer_Installer
                 System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.CreateSpecificCulture(culture);
                 System.Threading.Thread.CurrentThread.CurrentUICulture = System.Threading.Thread.CurrentThread.CurrentCulture;
 
-                var f2 = new Main();
-                MainForm = f2; // 次に表示されるFormクラスに置き換える
-                f2.Show();
+                var main = new Main();
+                MainForm = main; // 次に表示されるFormクラスに置き換える
+                main.Show();
             }
         }
     }

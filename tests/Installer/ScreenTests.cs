@@ -72,7 +72,7 @@ public class ScreenTests
 
         // Cancel ends the setup without Main.
         opened = null;
-        Disc.OnForm<LanguageSelect>(f => { Disc.Click(f, "button2_Click_1"); return true; });
+        Disc.OnForm<LanguageSelect>(f => { Disc.Click(f, "CancelButton_Click"); return true; });
         Disc.OnForm<Main>(f => { opened = f.Text; f.Close(); return true; });
         start.Invoke(null, null);
         Assert.Null(opened);
