@@ -103,11 +103,11 @@ namespace FP_Printer_Installer
         /// <summary>
         /// Static, so other forms can reach this form's public fields; set in Main_Load.
         /// </summary>
-        private static Main _form1Instance;
-        public static Main Form1Instance
+        private static Main _mainInstance;
+        public static Main MainInstance
         {
-            get { return _form1Instance; }
-            set { _form1Instance = value; }
+            get { return _mainInstance; }
+            set { _mainInstance = value; }
         }
 
         // スプーラサービス対策
@@ -142,7 +142,7 @@ namespace FP_Printer_Installer
         }
 
         //* プロパティ
-        public string id_Data
+        public string PnpInst
         {
             // Reads and writes the selected model's entry; there must be a selection.
             set
@@ -196,7 +196,7 @@ namespace FP_Printer_Installer
                 Close();
             }
 
-            Form1Instance = this;
+            MainInstance = this;
             // TitleName[0] is also the caption of every message box.
             this.Text = TitleName[0];
             Title.Text = TitleSt[0];
@@ -479,7 +479,7 @@ namespace FP_Printer_Installer
                 // TitleSt[2], so the manual list is also filled there.
                 PrinterNameCB.Text = PrinterNameCB.Items[getSel].ToString();
 
-                Manu_Dispose(getSel);
+                Manu_Update(getSel);
 
                 if (Culture.StartsWith("ar"))
                 {
@@ -670,8 +670,8 @@ namespace FP_Printer_Installer
                         // ports and packages are built there as well, and portName is cleared.
                         // With two identical display names the first one wins.
                         PrinterNameCB.Text = PrinterNameCB.Items[nowsel].ToString();
-                        InstSelect_Dispose(nowsel);
-                        PortSelect_Dispose(nowsel);
+                        InstSelect_Update(nowsel);
+                        PortSelect_Update(nowsel);
 
                         InstallPanel1.ScrollControlIntoView(DetailButton);
                         PrinterNameCB.Focus();
@@ -685,9 +685,9 @@ namespace FP_Printer_Installer
             }
             else if (Title.Text.CompareTo(InstallSt[0]) == 0)	// インストール
             {
+                ArrayList InstConfDataFileArray = new ArrayList();
                 ArrayList InstDataArray = new ArrayList();
-                ArrayList InstData1Array = new ArrayList();
-                ArrayList InstData2Array = new ArrayList();
+                ArrayList InstDataFileArray = new ArrayList();
 
                 ProgressEnd Progress = new ProgressEnd();
                 Progress.StartPosition = FormStartPosition.CenterParent;
@@ -723,11 +723,12 @@ namespace FP_Printer_Installer
                                 }
 
                                 // A child node is a concrete port; its parent's text tells which
-                                // group it belongs to, and PortSt[3] is the network group.
+                                // group it belongs to, and the WINTCP entry of PortSt is the
+                                // network group.
                                 if (PortTV.SelectedNode.Level > 0)
                                 {
-                                    String usbTest = PortTV.SelectedNode.Parent.Text;
-                                    if ((usbTest.StartsWith(PortSt[3])) && (WinTCPFlag == false))
+                                    String groupName = PortTV.SelectedNode.Parent.Text;
+                                    if ((groupName.StartsWith(PortSt[(int)PDLink.WINTCP])) && (WinTCPFlag == false))
                                     {
                                         for (int m = 0; m < InsCBArray.Count; m++)
                                         {
@@ -818,31 +819,23 @@ namespace FP_Printer_Installer
                             {
                                 // The pair is shown as one entry. With InstSelectSt[5] = "(LAN)A"
                                 // and InstSelectSt[6] = "(LAN)B", the name is "A/B".
-                                String getStr = InstSelectSt[5] + "/" + InstSelectSt[6];
-                                String getStr2 = getStr.Replace("(LAN)", "");
-
-                                InstData1Array.Add(getStr2);
+                                InstDataArray.Add((InstSelectSt[5] + "/" + InstSelectSt[6]).Replace("(LAN)", ""));
                             }
                             else if (((CheckBox)InsCBArray[i]).Text.StartsWith(InstSelectSt[6]))	//(LAN)PrPortManager
                             {
-                                String getStr = InstSelectSt[6];
-                                String getStr2 = getStr.Replace("(LAN)", "");
-
-                                InstData1Array.Add(getStr2);
+                                InstDataArray.Add(InstSelectSt[6].Replace("(LAN)", ""));
                             }
                             else if (((CheckBox)InsCBArray[i]).Text.StartsWith(InstSelectSt[7]))	// [PRLN1 Driver Manager]
 							{
-								String getStr = InstSelectSt[7];
-								String getStr2 = getStr.Replace("(LAN)", "");
-                                InstData1Array.Add(getStr2);
+                                InstDataArray.Add(InstSelectSt[7].Replace("(LAN)", ""));
                             }
                             else
                             {
-                                InstData1Array.Add(((CheckBox)InsCBArray[i]).Text);
+                                InstDataArray.Add(((CheckBox)InsCBArray[i]).Text);
                             }
 
-                            InstData2Array.Add(dataPath[i]);
-                            InstDataArray.Add(confDataPath[i]);
+                            InstDataFileArray.Add(dataPath[i]);
+                            InstConfDataFileArray.Add(confDataPath[i]);
 
                         }
                         else if ((WinTCPFlag == true) && (((CheckBox)InsCBArray[i]).Text.StartsWith(InstSelectSt[10]))) //EX
@@ -860,9 +853,9 @@ namespace FP_Printer_Installer
                                 // The accepted EX driver goes to the front of all three lists, and
                                 // j counts these insertions, so InstData[j] is the first package
                                 // the user ticked.
-                                InstData1Array.Insert(0, ((CheckBox)InsCBArray[i]).Text);
-                                InstData2Array.Insert(0, dataPath[i]);
-                                InstDataArray.Insert(0, confDataPath[i]);
+                                InstDataArray.Insert(0, ((CheckBox)InsCBArray[i]).Text);
+                                InstDataFileArray.Insert(0, dataPath[i]);
+                                InstConfDataFileArray.Insert(0, confDataPath[i]);
                                 j++;
                             }
                             else
@@ -871,9 +864,9 @@ namespace FP_Printer_Installer
                             }
                         }
                     }
-                    InstData = (string[])InstData1Array.ToArray(typeof(string));
-                    InstDataFile = (string[])InstData2Array.ToArray(typeof(string));
-                    InstConfDataFile = (string[])InstDataArray.ToArray(typeof(string));
+                    InstData = (string[])InstDataArray.ToArray(typeof(string));
+                    InstDataFile = (string[])InstDataFileArray.ToArray(typeof(string));
+                    InstConfDataFile = (string[])InstConfDataFileArray.ToArray(typeof(string));
                     prName = xmldata.PrinterName;
                     utycopyName = xmldata.UtyCopyPath;
                     InstallPrName = xmldata.Name;
@@ -947,24 +940,23 @@ namespace FP_Printer_Installer
             }
             else if (Title.Text.CompareTo(TitleSt[2]) == 0) // マニュアル
             {
-                String Flg = ManualPath;
                 ProcessStartInfo PSInfo = new ProcessStartInfo();
 
                 // File.Exists returns false for a null path, so reaching this screen without a
                 // selected manual also shows this error.
-                if (!File.Exists(Flg))
+                if (!File.Exists(ManualPath))
                 {
                     ErrorMsg(ErrorSt[10]);
                 }
                 else
                 {
-                    PSInfo.FileName = Flg;
+                    PSInfo.FileName = ManualPath;
 
                     try
                     {
                         // Process.Start opens the document with the application associated with
                         // its file type.
-                        Process process = Process.Start(PSInfo);
+                        Process.Start(PSInfo);
                     }
                     catch (Exception)
                     {
@@ -976,7 +968,7 @@ namespace FP_Printer_Installer
         }
 
         //* ポートの表示を更新する
-        private void PortSelect_Dispose(int id)
+        private void PortSelect_Update(int id)
         {
             // data.Port is matched against PortSt in order with a single cursor j, so it must list
             // ports in PortSt order. With PortSt = [USB, LPT, COM, LAN], Port = [USB, LAN] yields
@@ -989,7 +981,7 @@ namespace FP_Printer_Installer
             PortTV.SelectedNode = null;
             PortTV.Nodes.Clear();
 
-            for (i = 0; i < PortSt.Length / PortSt.Rank; i++)
+            for (i = 0; i < PortSt.Length; i++)
             {
                 Xmldata data = (Xmldata)XmlArray[id];
 
@@ -1100,7 +1092,7 @@ namespace FP_Printer_Installer
         {
             // There are ten rows, one per install checkbox. Column 0 holds the package name and
             // column 1 its explanation. Rows left null mark the end of the list for
-            // InstSelect_Dispose.
+            // InstSelect_Update.
             String[,] InsSoft = new String[10, 2];
             int chkNumin = 0;
             int j = 0;
@@ -1112,7 +1104,7 @@ namespace FP_Printer_Installer
             {
                 return null;
             }
-            for (int i = 0; i < InstSelectSt.Length / InstSelectSt.Rank; i++)
+            for (int i = 0; i < InstSelectSt.Length; i++)
             {
                 // This is the same ordered match as for ports: data.Software must follow
                 // InstSelectSt order, or the later entries are never reached.
@@ -1142,7 +1134,7 @@ namespace FP_Printer_Installer
         }
 
         //* 選択ソフトの表示・テキストを更新する
-        private void InstSelect_Dispose(int id)
+        private void InstSelect_Update(int id)
         {
             int i;
             int j;
@@ -1151,7 +1143,7 @@ namespace FP_Printer_Installer
             InsCBArray = new ArrayList();
             ArrayList InsTBArray = new ArrayList();
 
-            // LANSoft is rebuilt from scratch here. PortSelect_Dispose reads it, so the port tree
+            // LANSoft is rebuilt from scratch here. PortSelect_Update reads it, so the port tree
             // is built after this method.
             LANSoft = 0;
 
@@ -1280,7 +1272,7 @@ namespace FP_Printer_Installer
                         else if (sofin[j, 0].CompareTo(InstSelectSt[5]) == 0)           //InstSelectSt[5] (LAN)Installer  
                         {
                             ((CheckBox)InsCBArray[i]).Checked = false;
-                            ((CheckBox)InsCBArray[i]).Text += " - " + PortSt[3];
+                            ((CheckBox)InsCBArray[i]).Text += " - " + PortSt[(int)PDLink.WINTCP];
                             if (i == 0)
                             {
                                 PortTV.Enabled = false;
@@ -1291,7 +1283,7 @@ namespace FP_Printer_Installer
                         else if (sofin[j, 0].CompareTo(InstSelectSt[6]) == 0)           //InstSelectSt[6] (LAN)PrPortManager  
                         {
                             ((CheckBox)InsCBArray[i]).Checked = false;
-                            ((CheckBox)InsCBArray[i]).Text += " - " + PortSt[3] + "";
+                            ((CheckBox)InsCBArray[i]).Text += " - " + PortSt[(int)PDLink.WINTCP];
                             if (i == 0)
                             {
                                 PortTV.Enabled = false;
@@ -1302,7 +1294,7 @@ namespace FP_Printer_Installer
                         else if (sofin[j, 0].CompareTo(InstSelectSt[7]) == 0)           //InstSelectSt[7] (LAN)PrPrtMesseng
                         {
                             ((CheckBox)InsCBArray[i]).Checked = false;
-                            ((CheckBox)InsCBArray[i]).Text += " - " + PortSt[3] + "";
+                            ((CheckBox)InsCBArray[i]).Text += " - " + PortSt[(int)PDLink.WINTCP];
                             if (i == 0)
                             {
                                 PortTV.Enabled = false;
@@ -1502,7 +1494,7 @@ namespace FP_Printer_Installer
         }
 
         //* [イベント] プリンター選択の種類：コンボボックスで変更された
-        private void PrinterNameCB_SelectedIndexChanged_1(object sender, EventArgs e)
+        private void PrinterNameCB_SelectedIndexChanged(object sender, EventArgs e)
         {
             // The index is -1 while the list is emptied or refilled.
             if (PrinterNameCB.SelectedIndex != -1)
@@ -1513,8 +1505,8 @@ namespace FP_Printer_Installer
                 if (Title.Text.CompareTo(InstallSt[0]) == 0)	// インストールの画面だったら
                 {
                     // The packages go first: they decide LANSoft, which the port tree reads.
-                    InstSelect_Dispose(getSel);
-                    PortSelect_Dispose(getSel);
+                    InstSelect_Update(getSel);
+                    PortSelect_Update(getSel);
                     // The port tree was just rebuilt, so any earlier port choice no longer
                     // applies.
                     portName = null;
@@ -1522,7 +1514,7 @@ namespace FP_Printer_Installer
                 else if (Title.Text.CompareTo(TitleSt[2]) == 0) // マニュアルの画面だったら
                 {
                     NextButton.Enabled = false;
-                    Manu_Dispose(getSel);
+                    Manu_Update(getSel);
                 }
             }
         }
@@ -1536,16 +1528,14 @@ namespace FP_Printer_Installer
             PortTV.SelectedNode = PortTV.GetNodeAt(e.X, e.Y) ?? PortTV.SelectedNode;
             NowNode = PortTV.SelectedNode;
 
-            string selecPath;
             int getSel = PrinterNameCB.SelectedIndex;
             Xmldata data = (Xmldata)XmlArray[getSel];
             pnpDecision = data.PnpInst;
 
             if (PortTV.SelectedNode != null)
             {
-                selecPath = PortTV.SelectedNode.FullPath;
                 String getPort = PortTV.SelectedNode.Text;
-                for (int i = 0; i < PortSt.Length / PortSt.Rank; i++)
+                for (int i = 0; i < PortSt.Length; i++)
                 {
                     // Choosing a group node clears portName and leaves NextButton as it was. Only
                     // a child node sets a real port, except for the fixed "USB001" of
@@ -1587,16 +1577,14 @@ namespace FP_Printer_Installer
         {
             if (PortTV.SelectedNode != null)
             {
-                string selecPath = PortTV.SelectedNode.FullPath;
                 String getPort = PortTV.SelectedNode.Text;
-                for (int i = 0; i < PortSt.Length / PortSt.Rank; i++)
+                for (int i = 0; i < PortSt.Length; i++)
                 {
                     if (getPort.CompareTo(PortSt[i]) == 0)
                     {
                         // Expanding a group with children auto-selects one, so a port is chosen
                         // without a further click.
-                        int tesp = PortTV.SelectedNode.GetNodeCount(true);
-                        if (tesp > 0)
+                        if (PortTV.SelectedNode.GetNodeCount(true) > 0)
                         {
                             NextButton.Enabled = true;
                             // This compares the literal "USB" rather than PortSt, so the
@@ -1604,7 +1592,6 @@ namespace FP_Printer_Installer
                             // exactly "USB".
                             if (getPort.CompareTo("USB") == 0)
                             {
-                                int tesp2 = PortTV.SelectedNode.Nodes.Count;
                                 PortTV.SelectedNode = PortTV.SelectedNode.LastNode;
                             }
                             else
@@ -1626,7 +1613,7 @@ namespace FP_Printer_Installer
             // Same rules as PortTV_MouseDown, applied after keyboard navigation. A node must
             // already be selected.
             String getPort = PortTV.SelectedNode.Text;
-            for (int i = 0; i < PortSt.Length / PortSt.Rank; i++)
+            for (int i = 0; i < PortSt.Length; i++)
             {
                 if (getPort.CompareTo(PortSt[i]) == 0)
                 {
@@ -1660,14 +1647,14 @@ namespace FP_Printer_Installer
         }
 
         //* マニュアルの一覧を設定する
-        private void Manu_Dispose(int id)
+        private void Manu_Update(int id)
         {
             int j = 0;
             int i;
             ManualLBox.Items.Clear();
             // ManuSt[0] is the explanation text and ManuSt[1] the Next caption, so manual names
             // start at index 2. data.Manual must follow ManuSt order.
-            for (i = 2; i < ManuSt.Length / ManuSt.Rank; i++)
+            for (i = 2; i < ManuSt.Length; i++)
             {
                 Xmldata data = (Xmldata)XmlArray[id];
 
@@ -1807,9 +1794,7 @@ namespace FP_Printer_Installer
                     isKey = isKey.OpenSubKey("Ports");
                     if (isKey != null)
                     {
-                        String[] geta = isKey.GetSubKeyNames();
-
-                        foreach (string pname in geta)
+                        foreach (string pname in isKey.GetSubKeyNames())
                         {
                             PortTV.Nodes[nodeid].Nodes.Add(pname);
                         }
@@ -1984,7 +1969,7 @@ namespace FP_Printer_Installer
         }
 
         /// <summary>
-        /// The install checkboxes start ticked here, but InstSelect_Dispose sets each one again
+        /// The install checkboxes start ticked here, but InstSelect_Update sets each one again
         /// before they are shown.
         /// </summary>
         private void InitializeComponent()
@@ -2179,7 +2164,7 @@ namespace FP_Printer_Installer
             resources.ApplyResources(this.PrinterNameCB, "PrinterNameCB");
             this.PrinterNameCB.FormattingEnabled = true;
             this.PrinterNameCB.Name = "PrinterNameCB";
-            this.PrinterNameCB.SelectedIndexChanged += new System.EventHandler(this.PrinterNameCB_SelectedIndexChanged_1);
+            this.PrinterNameCB.SelectedIndexChanged += new System.EventHandler(this.PrinterNameCB_SelectedIndexChanged);
             // 
             // PrNameText
             // 

@@ -272,7 +272,7 @@ namespace FP_Printer_Installer
             progressBar1.Step = 1;
             i = 0;
 
-            pnpDecision = Main.Form1Instance.id_Data;
+            pnpDecision = Main.MainInstance.PnpInst;
 
             if (((TextBox)ProgTBArray[j]).Text.CompareTo(InstSelectSt[10]) == 0)
             {
