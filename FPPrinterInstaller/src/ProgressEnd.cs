@@ -105,7 +105,7 @@ namespace FP_Printer_Installer
         // Setting Information
         private Settings appSettings = new Settings();
         private string[] TitleSt;
-        private string[] FinshSt;
+        private string[] FinishSt;
         private string[] InstSelectSt;
         private string[] ErrorSt;
         private string[] InstallSt;
@@ -176,7 +176,7 @@ namespace FP_Printer_Installer
             this.Icon = Properties.Resources.CD;
             TitleSt = appSettings.Title;
             LanguageIn = appSettings.Language;
-            FinshSt = appSettings.Finish;
+            FinishSt = appSettings.Finish;
             InstSelectSt = appSettings.InstSelect;
             ErrorSt = appSettings.Error;
             TitleName = appSettings.DisplayTitle;
@@ -264,7 +264,7 @@ namespace FP_Printer_Installer
         /// [0] the Windows driver, and anything else a setup program. Items after the first are
         /// started by ProgressUpdate, which takes only the printui and SoftwareInstall routes.
         /// </summary>
-        private void progressBar1_Click1(object sender, EventArgs e)
+        private void InstallStart(object sender, EventArgs e)
         {
             ProgressView_timer.Enabled = false;
             progressBar1.Minimum = 0;
@@ -287,7 +287,7 @@ namespace FP_Printer_Installer
                 ((TextBox)ProgTBArray[j]).Focus();
                 ((TextBox)ProgTBArray[j]).Select(0, 0);
                 this.ProgPanel.Focus();
-                // Setting 2 keeps the FinshSt[9] message, shown only when LANToolFlag is 1, from
+                // Setting 2 keeps the FinishSt[9] message, shown only when LANToolFlag is 1, from
                 // appearing for later items.
                 LANToolFlag = 2;
             }
@@ -312,10 +312,10 @@ namespace FP_Printer_Installer
                     {
                         // Modal dialog. portName becomes the port it returns and is used for this
                         // item and later ones.
-                        TCPIPPortSelect f2 = new TCPIPPortSelect();
-                        f2.StartPosition = FormStartPosition.CenterParent;
-                        f2.ShowDialog(this);
-                        portName = f2.TCPPortName;
+                        TCPIPPortSelect portSelect = new TCPIPPortSelect();
+                        portSelect.StartPosition = FormStartPosition.CenterParent;
+                        portSelect.ShowDialog(this);
+                        portName = portSelect.TCPPortName;
                     }
 
                     result = WinDrvInstall();
@@ -355,9 +355,6 @@ namespace FP_Printer_Installer
         
         private void CloseButton_Click(object sender, System.EventArgs e)
         {
-            Main button = new Main();
-            button.Enabled = true;
-
             // The reboot question comes before the follow-up setup prompt.
             RebootMessage();
             OPOS_SetupRUN();
@@ -467,13 +464,9 @@ namespace FP_Printer_Installer
             
            InstallName = ((TextBox)ProgTBArray[j]).Text;
 
-            //設定ファイルと同階層にパスを指定
-            string AppPath = Application.StartupPath;
-            AppPath = System.IO.Path.GetDirectoryName(AppPath);
-
             //ドライバのパスを指定してInfファイルの存在チェック
-            string Data = DataFile[j];
-            if (!File.Exists(Data))
+            string infPath = DataFile[j];
+            if (!File.Exists(infPath))
             {
                 if (Culture.StartsWith("ar"))
                 {
@@ -489,8 +482,8 @@ namespace FP_Printer_Installer
 
             // The exit handler looks for a driver-store folder whose name contains this INF name.
             // DPInst.exe or DPInst64.exe must sit beside the INF.
-            PRModelName = Path.GetFileNameWithoutExtension(Data);
-            string entity = Path.GetDirectoryName(Data);
+            PRModelName = Path.GetFileNameWithoutExtension(infPath);
+            string entity = Path.GetDirectoryName(infPath);
             string cmd;
 
             if (Is64bitOS())
@@ -518,28 +511,27 @@ namespace FP_Printer_Installer
         private bool SoftwareInstall()
         {
             #region インストーラパラメータ設定
-            string Data = DataFile[j];
             // An entry has the form path[;...][;arguments]. The last part is taken as arguments
             // only when it contains no ".exe", and that test is case-sensitive. All other parts
             // are joined back with ';' because a path may itself contain ';'. "C:\a\Setup.exe;/s"
             // gives path "C:\a\Setup.exe" and option "/s". "C:\x;y\Setup.exe" stays whole with
             // option null.
-            string[] DataSt = Data.Split(new Char[] { ';' });
+            string[] DataSt = DataFile[j].Split(new Char[] { ';' });
             string DataName = DataSt[0];
             if (DataSt.Length > 1)
             {
-                int optionFrag = 0;
+                int optionFlag = 0;
                 if (DataSt[DataSt.Length - 1].IndexOf(".exe") < 0)
                 {
                     option = DataSt[DataSt.Length - 1];
-                    optionFrag = 1;
+                    optionFlag = 1;
                 }
                 else
                 {
                     option = null;
-                    optionFrag = 0;
+                    optionFlag = 0;
                 }
-                for (int k = 1; k < DataSt.Length - optionFrag; k++)
+                for (int k = 1; k < DataSt.Length - optionFlag; k++)
                 {
                     DataName = DataName + ";" + DataSt[k];
                 }
@@ -615,24 +607,23 @@ namespace FP_Printer_Installer
         private bool ToolExecute()
         {
             #region instの起動
-            string Data = DataFile[j];
             // Same split into path and arguments as in SoftwareInstall.
-            string[] DataSt = Data.Split(new Char[] { ';' });
+            string[] DataSt = DataFile[j].Split(new Char[] { ';' });
             string DataName = DataSt[0];
             if (DataSt.Length > 1)
             {
-                int optionFrag = 0;
+                int optionFlag = 0;
                 if (DataSt[DataSt.Length - 1].IndexOf(".exe") < 0)
                 {
                     option = DataSt[DataSt.Length - 1];
-                    optionFrag = 1;
+                    optionFlag = 1;
                 }
                 else
                 {
                     option = null;
-                    optionFrag = 0;
+                    optionFlag = 0;
                 }
-                for (int k = 1; k < DataSt.Length - optionFrag; k++)
+                for (int k = 1; k < DataSt.Length - optionFlag; k++)
                 {
                     DataName = DataName + ";" + DataSt[k];
                 }
@@ -691,7 +682,7 @@ namespace FP_Printer_Installer
             // Only the launch result is checked here. The tool's exit code is not read.
             if (!result)
             {
-                ((TextBox)ProgTBArray[j]).Text += FinshSt[4];
+                ((TextBox)ProgTBArray[j]).Text += FinishSt[4];
                 ErrorInst.Add(InstallName);
                 ((TextBox)ProgTBArray[j]).Font = new Font("MS UI Gothic", 10f, FontStyle.Bold);
                 ((TextBox)ProgTBArray[j]).Refresh();
@@ -699,7 +690,7 @@ namespace FP_Printer_Installer
             }
             else
             {
-                ((TextBox)ProgTBArray[j]).Text += FinshSt[7];
+                ((TextBox)ProgTBArray[j]).Text += FinishSt[7];
                 SuccessInst.Add(InstallName);
                 OPOSSetupData.Add(DataConfFile[j]);
                 ((TextBox)ProgTBArray[j]).Font = new Font("MS UI Gothic", 10f, FontStyle.Bold);
@@ -729,7 +720,7 @@ namespace FP_Printer_Installer
                 //プリンタインストール後にプリンタが増えてない場合はエラー処理
                 if (BeforePr.Count == AfterPr.Count || !result)
                 {
-                    ((TextBox)ProgTBArray[j]).Text += FinshSt[4];
+                    ((TextBox)ProgTBArray[j]).Text += FinishSt[4];
                     ErrorInst.Add(InstallName);
                     Progress_timer.Enabled = false;
 
@@ -844,17 +835,17 @@ namespace FP_Printer_Installer
                         Process[] tmp = System.Diagnostics.Process.GetProcessesByName("AdminManager");
                         if(tmp.Length > 0)
                         {
-                            ((TextBox)ProgTBArray[j]).Text += FinshSt[7];
+                            ((TextBox)ProgTBArray[j]).Text += FinishSt[7];
                         }
                         else
                         {
-                            ((TextBox)ProgTBArray[j]).Text += FinshSt[4];
+                            ((TextBox)ProgTBArray[j]).Text += FinishSt[4];
                             ErrorInst.Add(InstallName);
                         }
                     }
                     else
                     {
-                        ((TextBox)ProgTBArray[j]).Text += FinshSt[4];
+                        ((TextBox)ProgTBArray[j]).Text += FinishSt[4];
                         ErrorInst.Add(InstallName); 
                     }  
                 }
@@ -864,19 +855,19 @@ namespace FP_Printer_Installer
                     {
                         if ((DataFile[j]).EndsWith("Addport.exe"))
                         {
-                            ((TextBox)ProgTBArray[j]).Text += FinshSt[7];
+                            ((TextBox)ProgTBArray[j]).Text += FinishSt[7];
                         }
                         else
                         {
-                            ((TextBox)ProgTBArray[j]).Text += FinshSt[3];
+                            ((TextBox)ProgTBArray[j]).Text += FinishSt[3];
                         }
                         if (Culture.StartsWith("ar"))
                         {
-                            MessageBox.Show(FinshSt[9], TitleName[0], MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.RtlReading);
+                            MessageBox.Show(FinishSt[9], TitleName[0], MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.RtlReading);
                         }
                         else
                         {
-                            MessageBox.Show(FinshSt[9], TitleName[0], MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
+                            MessageBox.Show(FinishSt[9], TitleName[0], MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
                         }
                     }
                     else if (InstallName.CompareTo(InstSelectSt[6]) == 0)
@@ -892,14 +883,14 @@ namespace FP_Printer_Installer
                             p.Exited += new System.EventHandler(this.PManager_Exited);
                             return;
                         }
-                        ((TextBox)ProgTBArray[j]).Text += FinshSt[3];
+                        ((TextBox)ProgTBArray[j]).Text += FinishSt[3];
                         if (Culture.StartsWith("ar"))
                         {
-                            MessageBox.Show(FinshSt[9], TitleName[0], MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.RtlReading);
+                            MessageBox.Show(FinishSt[9], TitleName[0], MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.RtlReading);
                         }
                         else
                         {
-                            MessageBox.Show(FinshSt[9], TitleName[0], MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
+                            MessageBox.Show(FinishSt[9], TitleName[0], MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
                         }
                     }
                     else
@@ -912,16 +903,15 @@ namespace FP_Printer_Installer
                                 // utyCopyName "false" means no file was chosen. Copy errors are
                                 // ignored, and read-only is cleared on the target.
                                 string FilePath = Path.GetDirectoryName(DataConfFile[j]) + "\\" + System.IO.Path.GetFileNameWithoutExtension(DataConfFile[j]) + "s.ini";
-                                string SourcePath = utyCopyName;
                                 try
                                 {
-                                    File.Copy(SourcePath, FilePath, true);
+                                    File.Copy(utyCopyName, FilePath, true);
                                 }
                                 catch { /*何もしない*/ }
                                 File.SetAttributes(FilePath, FileAttributes.Normal);
                             }
                         }
-                        ((TextBox)ProgTBArray[j]).Text += FinshSt[3];
+                        ((TextBox)ProgTBArray[j]).Text += FinishSt[3];
                     }
                     SuccessInst.Add(InstallName);
                     OPOSSetupData.Add(DataConfFile[j]);
@@ -956,7 +946,7 @@ namespace FP_Printer_Installer
             //ドライバパッケージのインストールを中止した場合の処理
             if (excode == "80010000")
             {
-                ((TextBox)ProgTBArray[j]).Text += FinshSt[4];
+                ((TextBox)ProgTBArray[j]).Text += FinishSt[4];
                 ErrorInst.Add(InstallName);
                 Progress_timer.Enabled = false;
                 ((TextBox)ProgTBArray[j]).Font = new Font("MS UI Gothic", 10f, FontStyle.Bold);
@@ -970,7 +960,6 @@ namespace FP_Printer_Installer
                 bool boolFound = false;
                 string systemDir = Environment.GetFolderPath(Environment.SpecialFolder.System);
                 string directoryPath = null;
-                OperatingSystem os = Environment.OSVersion;
                 // Without a compatibility manifest, .NET Framework reports version 6.2 on Windows
                 // 8.1 and later, which still maps to FileRepository.
                 switch (os.Platform)
@@ -1059,7 +1048,7 @@ namespace FP_Printer_Installer
                 }
                 else
                 {
-                    ((TextBox)ProgTBArray[j]).Text += FinshSt[4];
+                    ((TextBox)ProgTBArray[j]).Text += FinishSt[4];
                     ErrorInst.Add(InstallName); 
                     Progress_timer.Enabled = false;
                     ((TextBox)ProgTBArray[j]).Font = new Font("MS UI Gothic", 10f, FontStyle.Bold);
@@ -1121,7 +1110,7 @@ namespace FP_Printer_Installer
             if (!result)
             {
                 //エラー時処理
-                ((TextBox)ProgTBArray[j]).Text += FinshSt[4];
+                ((TextBox)ProgTBArray[j]).Text += FinishSt[4];
                 ErrorInst.Add(InstallName);
             }
             else
@@ -1170,7 +1159,7 @@ namespace FP_Printer_Installer
                         {
                             //プリンタ追加に失敗した場合　又は　もともとインストールされていた時
                             Progress_timer.Enabled = false;
-                            ((TextBox)ProgTBArray[j]).Text += FinshSt[7];
+                            ((TextBox)ProgTBArray[j]).Text += FinishSt[7];
 
                             SuccessInst.Add(InstallName);
                             OPOSSetupData.Add(DataConfFile[j]);
@@ -1185,11 +1174,11 @@ namespace FP_Printer_Installer
                             DialogResult result;
                             if (Culture.StartsWith("ar"))
                             {
-                                result = MessageBox.Show(FinshSt[8], TitleName[0], MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.RtlReading);
+                                result = MessageBox.Show(FinishSt[8], TitleName[0], MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.RtlReading);
                             }
                             else
                             {
-                                result = MessageBox.Show(FinshSt[8], TitleName[0], MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
+                                result = MessageBox.Show(FinishSt[8], TitleName[0], MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
                             }
 
                             if (result == DialogResult.Yes)
@@ -1205,7 +1194,7 @@ namespace FP_Printer_Installer
                             else if (result == DialogResult.No)
                             {
                                 Progress_timer.Enabled = false;
-                                ((TextBox)ProgTBArray[j]).Text += FinshSt[7];
+                                ((TextBox)ProgTBArray[j]).Text += FinishSt[7];
 
                                 SuccessInst.Add(InstallName);
                                 OPOSSetupData.Add(DataConfFile[j]);
@@ -1253,20 +1242,20 @@ namespace FP_Printer_Installer
 
                 if (File.Exists(PrPortFilePath))
                 {
-                    ((TextBox)ProgTBArray[j]).Text += FinshSt[3];
+                    ((TextBox)ProgTBArray[j]).Text += FinishSt[3];
                     if (Culture.StartsWith("ar"))
                     {
-                        MessageBox.Show(FinshSt[9], TitleName[0], MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.RtlReading);
+                        MessageBox.Show(FinishSt[9], TitleName[0], MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.RtlReading);
                     }
                     else
                     {
-                        MessageBox.Show(FinshSt[9], TitleName[0], MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
+                        MessageBox.Show(FinishSt[9], TitleName[0], MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
                     }
                 }
                 else
                 {
                     //プリンタ追加に失敗した場合
-                    ((TextBox)ProgTBArray[j]).Text += FinshSt[4];
+                    ((TextBox)ProgTBArray[j]).Text += FinishSt[4];
                 }
 
                 SuccessInst.Add(InstallName);
@@ -1281,7 +1270,7 @@ namespace FP_Printer_Installer
         #region PrimerManager プリンタ追加後に実行
         /// <summary>
         /// Final step after Addport or PrPortFilePath exits. It always records the item as a
-        /// success and shows FinshSt[9].
+        /// success and shows FinishSt[9].
         /// </summary>
         private void PManager_Exited(object sender, EventArgs e)
         {
@@ -1293,15 +1282,15 @@ namespace FP_Printer_Installer
             }
 
             Progress_timer.Enabled = false;
-            ((TextBox)ProgTBArray[j]).Text += FinshSt[7];
+            ((TextBox)ProgTBArray[j]).Text += FinishSt[7];
 
             if (Culture.StartsWith("ar"))
             {
-                MessageBox.Show(FinshSt[9], TitleName[0], MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.RtlReading);
+                MessageBox.Show(FinishSt[9], TitleName[0], MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.RtlReading);
             }
             else
             {
-                MessageBox.Show(FinshSt[9], TitleName[0], MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
+                MessageBox.Show(FinishSt[9], TitleName[0], MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
             }
 
             SuccessInst.Add(InstallName);
@@ -1336,7 +1325,7 @@ namespace FP_Printer_Installer
             #region インストール後の判定
             if (File.Exists(DataConfFile[j]))
             {
-                ((TextBox)ProgTBArray[j]).Text += FinshSt[3];
+                ((TextBox)ProgTBArray[j]).Text += FinishSt[3];
             }
             else
             {
@@ -1344,11 +1333,11 @@ namespace FP_Printer_Installer
                 proc = System.Diagnostics.Process.GetProcessesByName("AdminManager");
                 if (proc.Length > 0)
                 {
-                    ((TextBox)ProgTBArray[j]).Text += FinshSt[7];
+                    ((TextBox)ProgTBArray[j]).Text += FinishSt[7];
                 }
                 else
                 {
-                    ((TextBox)ProgTBArray[j]).Text += FinshSt[4];
+                    ((TextBox)ProgTBArray[j]).Text += FinishSt[4];
                     ErrorInst.Add(InstallName);
                 }                
             }
@@ -1377,7 +1366,7 @@ namespace FP_Printer_Installer
                 this.SuccessWin_timer.Enabled = false;
                 this.Progress_timer.Enabled = false;
 
-                ((TextBox)ProgTBArray[j]).Text += FinshSt[3];
+                ((TextBox)ProgTBArray[j]).Text += FinishSt[3];
                 SuccessInst.Add(InstallName);
                 OPOSSetupData.Add(DataConfFile[j]);
                 //ユーティリティーインストール成功時
@@ -1388,11 +1377,11 @@ namespace FP_Printer_Installer
                 {
                     if (Culture.StartsWith("ar"))
                     {
-                        MessageBox.Show(FinshSt[9], TitleName[0], MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.RtlReading);
+                        MessageBox.Show(FinishSt[9], TitleName[0], MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.RtlReading);
                     }
                     else
                     {
-                        MessageBox.Show(FinshSt[9], TitleName[0], MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
+                        MessageBox.Show(FinishSt[9], TitleName[0], MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
                     }
                 }
                 ((TextBox)ProgTBArray[j]).Font = new Font("MS UI Gothic", 10f, FontStyle.Bold);
@@ -1412,7 +1401,7 @@ namespace FP_Printer_Installer
             count = 0;
             int k = i;
             // Fills the bar up to this item's share of 100. Each pass is one step of 1, because
-            // progressBar1_Click1 sets Step to 1 over the designer's 20, and the bound is
+            // InstallStart sets Step to 1 over the designer's 20, and the bound is
             // inclusive. With 3 items: after item 0 the target is 100*1/3 = 33, so k runs 0..33
             // and i becomes 34. After item 1 the target is 66 and i becomes 67. After item 2 the
             // target is 100 and i becomes 101. With integer division every earlier target stays
@@ -1427,7 +1416,7 @@ namespace FP_Printer_Installer
 
             // This test must stay ahead of the ProgTBArray[j] reads below. After the last item j
             // equals Data.Length, and there is no box at that index.
-            if (i >= 100)
+            if (i >= progressBar1.Maximum)
             {
                 FinDisplay_timer.Enabled = true;
             }
@@ -1452,10 +1441,10 @@ namespace FP_Printer_Installer
                     //TCPIP接続の際にポート名を取得
                     if (portName.CompareTo(InstallSt[13]) == 0)
                     {
-                        TCPIPPortSelect f2 = new TCPIPPortSelect();
-                        f2.StartPosition = FormStartPosition.CenterParent;
-                        f2.ShowDialog(this);
-						portName = f2.TCPPortName;
+                        TCPIPPortSelect portSelect = new TCPIPPortSelect();
+                        portSelect.StartPosition = FormStartPosition.CenterParent;
+                        portSelect.ShowDialog(this);
+						portName = portSelect.TCPPortName;
                     }
 
                     result = WinDrvInstall();
@@ -1497,26 +1486,26 @@ namespace FP_Printer_Installer
             // Every completion handler appends to SuccessInst and OPOSSetupData together, so the
             // same index m names an item and its config path. Adding to one list without the other
             // would pair an item with the wrong path.
-            string[] tmp = (string[])SuccessInst.ToArray(typeof(string));
-            string[] tmp2 = (string[])OPOSSetupData.ToArray(typeof(string));
-            for (m = 0; m < tmp.Length; m++)
+            string[] successItems = (string[])SuccessInst.ToArray(typeof(string));
+            string[] setupPaths = (string[])OPOSSetupData.ToArray(typeof(string));
+            for (m = 0; m < successItems.Length; m++)
             {
-                if (tmp[m].CompareTo(InstSelectSt[1]) == 0)
+                if (successItems[m].CompareTo(InstSelectSt[1]) == 0)
                 {
                     //Message表示
                     DialogResult result;
                     if (Culture.StartsWith("ar"))
                     {
-                        result = MessageBox.Show(FinshSt[5], TitleName[0], MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.RtlReading);
+                        result = MessageBox.Show(FinishSt[5], TitleName[0], MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.RtlReading);
                     }
                     else
                     {
-                        result = MessageBox.Show(FinshSt[5], TitleName[0], MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
+                        result = MessageBox.Show(FinishSt[5], TitleName[0], MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
                     }
 
                     if (result == DialogResult.Yes)
                     {
-                        System.Diagnostics.Process.Start(tmp2[m]);
+                        System.Diagnostics.Process.Start(setupPaths[m]);
                     }
                     else if (result == DialogResult.No)
                     {
@@ -1535,25 +1524,25 @@ namespace FP_Printer_Installer
         /// </summary>
         private void RebootMessage()
         {
-            string[] tmp = (string[])SuccessInst.ToArray(typeof(string));
-            for (m = 0; m < tmp.Length; m++)
+            string[] successItems = (string[])SuccessInst.ToArray(typeof(string));
+            for (m = 0; m < successItems.Length; m++)
             {
-                if (tmp[m].CompareTo(InstSelectSt[0]) == 0)
+                if (successItems[m].CompareTo(InstSelectSt[0]) == 0)
                 {
                     //Message表示
                     DialogResult result;
                     if (Culture.StartsWith("ar"))
                     {
-                        result = MessageBox.Show(FinshSt[6], TitleName[0], MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.RtlReading);
+                        result = MessageBox.Show(FinishSt[6], TitleName[0], MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.RtlReading);
                     }
                     else
                     {
-                        result = MessageBox.Show(FinshSt[6], TitleName[0], MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
+                        result = MessageBox.Show(FinishSt[6], TitleName[0], MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
                     }
 
                     if (result == DialogResult.Yes)
                     {
-                        RebootDispose();
+                        Reboot();
                     }
                     else if (result == DialogResult.No)
                     {
@@ -1566,7 +1555,7 @@ namespace FP_Printer_Installer
         #endregion
 
         #region 再起動メソッド
-        private void RebootDispose()
+        private void Reboot()
         {
             ConnectionOptions options = new ConnectionOptions();
             options.Impersonation = ImpersonationLevel.Impersonate;
@@ -1597,17 +1586,7 @@ namespace FP_Printer_Installer
         /// </summary>
         private void Progress_timer_Tick(object sender, EventArgs e)
         {
-            int InstLength;
-            if (((TextBox)ProgTBArray[j]).Text.StartsWith(InstSelectSt[5]))
-            {
-                InstLength = 10;
-            }
-            else
-            {
-                InstLength = 10;
-            }
-
-            if (count < InstLength)
+            if (count < 10)
             {
                 ((TextBox)ProgTBArray[j]).Text += ".";
             }
@@ -1622,12 +1601,12 @@ namespace FP_Printer_Installer
 
         #region プログレスバー更新
         /// <summary>
-        /// Starts the first item 1000 ms after Load. progressBar1_Click1 disables this timer, so it
+        /// Starts the first item 1000 ms after Load. InstallStart disables this timer, so it
         /// runs only once, and later items are started by ProgressUpdate.
         /// </summary>
         private void ProgressView_timer_Tick(object sender, EventArgs e)
         {
-            progressBar1_Click1(sender, e);
+            InstallStart(sender, e);
         }
         #endregion
 
@@ -1635,8 +1614,6 @@ namespace FP_Printer_Installer
         private void FinDisplay_timer_Tick(object sender, EventArgs e)
         {
             FinDisplay_timer.Enabled = false;
-
-            string[] tmpErrorInst = (string[])ErrorInst.ToArray(typeof(string));
 
             // The summary appears 3000 ms later (EndView_timer), after this 500 ms timer, so the
             // last result stays readable for a moment.
@@ -1656,9 +1633,9 @@ namespace FP_Printer_Installer
             ProgPanel.Visible = false;
             progressBar1.Visible = false;
 
-            CloseButton.Text = FinshSt[1];
+            CloseButton.Text = FinishSt[1];
             CloseButton.Visible = true;
-            FinButton.Text = FinshSt[2];
+            FinButton.Text = FinishSt[2];
             FinButton.Visible = true;
 
             ExplainTest5.Font = new Font("MS UI Gothic", 12f);
@@ -1678,11 +1655,11 @@ namespace FP_Printer_Installer
                 {
                     ExplainTest5.Text = ExplainTest5.Text + "   " + tmpErrorInst[l] + "\r\n";
                 }
-                ExplainTest5.Text = ExplainTest5.Text + "\r\n" + FinshSt[0];
+                ExplainTest5.Text = ExplainTest5.Text + "\r\n" + FinishSt[0];
             }
             else
             {
-                ExplainTest5.Text = FinshSt[0];
+                ExplainTest5.Text = FinishSt[0];
             }
 
             ExplainTest5.Visible = true;
@@ -1724,13 +1701,11 @@ namespace FP_Printer_Installer
             // install still counts as done.
             string path = "Software\\Microsoft\\Windows NT\\CurrentVersion\\Ports";
 
-            string Name = portName;
-            string Value = BaudrateValue[0];
             try
             {
                 Microsoft.Win32.RegistryKey regkey =
                     Microsoft.Win32.Registry.LocalMachine.CreateSubKey(path);
-                regkey.SetValue(Name, Value);
+                regkey.SetValue(portName, BaudrateValue[0]);
                 regkey.Close();
             }
             catch
@@ -1765,7 +1740,7 @@ namespace FP_Printer_Installer
         #endregion
 
         #region ThreadPoolを使用して、DriverDefaultメソッドを実行
-        private void DefaultPrinter_Disponse()
+        private void DefaultPrinter_Start()
         {
             try
             {
@@ -2029,20 +2004,20 @@ namespace FP_Printer_Installer
 
                         if (File.Exists(PrPortFilePath))
                         {
-                            ((TextBox)ProgTBArray[j]).Text += FinshSt[3];
+                            ((TextBox)ProgTBArray[j]).Text += FinishSt[3];
                             if (Culture.StartsWith("ar"))
                             {
-                                MessageBox.Show(FinshSt[9], TitleName[0], MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.RtlReading);
+                                MessageBox.Show(FinishSt[9], TitleName[0], MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.RtlReading);
                             }
                             else
                             {
-                                MessageBox.Show(FinshSt[9], TitleName[0], MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
+                                MessageBox.Show(FinishSt[9], TitleName[0], MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
                             }
                         }
                         else
                         {
                             //プリンタ追加に失敗した場合　又は　もともとインストールされていた時
-                            ((TextBox)ProgTBArray[j]).Text += FinshSt[4];
+                            ((TextBox)ProgTBArray[j]).Text += FinishSt[4];
                         }
 
                         SuccessInst.Add(InstallName);
@@ -2116,7 +2091,7 @@ namespace FP_Printer_Installer
         {
             #region Winイベント通信や、セットアップ
             Progress_timer.Enabled = false;
-            ((TextBox)ProgTBArray[j]).Text += FinshSt[3];
+            ((TextBox)ProgTBArray[j]).Text += FinishSt[3];
             SuccessInst.Add(InstallName);
             OPOSSetupData.Add(DataConfFile[j]);
 
@@ -2129,11 +2104,11 @@ namespace FP_Printer_Installer
             {
                 if (Culture.StartsWith("ar"))
                 {
-                    MessageBox.Show(FinshSt[9], TitleName[0], MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.RtlReading);
+                    MessageBox.Show(FinishSt[9], TitleName[0], MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.RtlReading);
                 }
                 else
                 {
-                    MessageBox.Show(FinshSt[9], TitleName[0], MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
+                    MessageBox.Show(FinishSt[9], TitleName[0], MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
                 }
             }
 

@@ -1,4 +1,4 @@
-// Stand-in for the WMI classes of System.Management that ProgressEnd.RebootDispose uses to call
+// Stand-in for the WMI classes of System.Management that ProgressEnd.Reboot uses to call
 // Win32_OperatingSystem.Win32Shutdown, compiled into the installer only off Windows, where Mono
 // does not carry WMI out. It never shuts down or reboots: each Win32Shutdown request is recorded
 // as a line (time and flags) in the file named by FP_REBOOT_LOG, or reboot-requests.log in the
