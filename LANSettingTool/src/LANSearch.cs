@@ -96,9 +96,8 @@ namespace LANSettingTool
         {
             if (LANItem != null)
             {
-                // LANItem is a jagged array with Rank 1, so every row is added, as the IP and MAC
-                // cells.
-                for (int i = 0; i < LANItem.Length / LANItem.Rank; i++)
+                // Every row is added, as the IP and MAC cells.
+                for (int i = 0; i < LANItem.Length; i++)
                     Search_LANView_LV.Items.Add(new ListViewItem(LANItem[i]));
             }
             sm.timer1.Stop();

@@ -29,7 +29,7 @@ namespace LANSettingTool
 			string LangStr			= null;
 			bool Check				= false;
 
-			string cultu			= null;
+			string culture			= null;
 			int CountUIdata			= 0;
 
 			string CD				= System.Windows.Forms.Application.StartupPath;
@@ -37,10 +37,10 @@ namespace LANSettingTool
 			Check					= false;
 			// The system UI culture before it is changed. Its name, e.g. "ja-JP", is matched by
 			// prefix below.
-			object f                = Thread.CurrentThread.CurrentUICulture;
+			string uiCulture		= Convert.ToString(Thread.CurrentThread.CurrentUICulture);
 
 			// Without arguments every language folder holding UIData.xml is probed in this order.
-			// cultu gets the folder matching the system culture. LangStr ends as the last folder
+			// culture gets the folder matching the system culture. LangStr ends as the last folder
 			// found, so "en" is the fallback whenever its folder exists.
 			if(args.Length == 0)
 			{
@@ -48,9 +48,9 @@ namespace LANSettingTool
 				{	// タイ語
 					CountUIdata++;
 					LangStr			= "th";
-					if(Convert.ToString(f).StartsWith("th"))
+					if(uiCulture.StartsWith("th"))
 					{
-						cultu		= "th";
+						culture		= "th";
 						Check		= true;
 					}
 				}
@@ -58,9 +58,9 @@ namespace LANSettingTool
 				{	// 韓国語
 					CountUIdata++;
 					LangStr			= "ko";
-					if(Convert.ToString(f).StartsWith("ko"))
+					if(uiCulture.StartsWith("ko"))
 					{
-						cultu		= "ko";
+						culture		= "ko";
 						Check		= true;
 					}
 				}
@@ -68,9 +68,9 @@ namespace LANSettingTool
 				{	// 中国語
 					CountUIdata++;
 					LangStr			= "zh-TW";
-					if(Convert.ToString(f).StartsWith("zh-TW"))
+					if(uiCulture.StartsWith("zh-TW"))
 					{
-						cultu		= "zh-TW";
+						culture		= "zh-TW";
 						Check		= true;
 					}
 				}
@@ -78,9 +78,9 @@ namespace LANSettingTool
 				{	// 中国語
 					CountUIdata++;
 					LangStr			= "zh-CN";
-					if(Convert.ToString(f).StartsWith("zh-CN"))
+					if(uiCulture.StartsWith("zh-CN"))
 					{
-						cultu		= "zh-CN";
+						culture		= "zh-CN";
 						Check		= true;
 					}
 				}
@@ -88,9 +88,9 @@ namespace LANSettingTool
 				{	// 日本語
 					CountUIdata++;
 					LangStr			= "ja";
-					if(Convert.ToString(f).StartsWith("ja"))
+					if(uiCulture.StartsWith("ja"))
 					{
-						cultu		= "ja";
+						culture		= "ja";
 						Check		= true;
 					}
 				}
@@ -98,9 +98,9 @@ namespace LANSettingTool
 				{	// アラビア語
 					CountUIdata++;
 					LangStr			= "ar";
-					if(Convert.ToString(f).StartsWith("ar"))
+					if(uiCulture.StartsWith("ar"))
 					{
-						cultu		= "ar";
+						culture		= "ar";
 						Check		= true;
 					}
 				}
@@ -108,9 +108,9 @@ namespace LANSettingTool
 				{	// ポルトガル語
 					CountUIdata++;
 					LangStr			= "pt";
-					if(Convert.ToString(f).StartsWith("pt"))
+					if(uiCulture.StartsWith("pt"))
 					{
-						cultu		= "pt";
+						culture		= "pt";
 						Check		= true;
 					}
 				}
@@ -118,9 +118,9 @@ namespace LANSettingTool
 				{	// スペイン語
 					CountUIdata++;
 					LangStr			= "es";
-					if(Convert.ToString(f).StartsWith("es"))
+					if(uiCulture.StartsWith("es"))
 					{
-						cultu		= "es";
+						culture		= "es";
 						Check		= true;
 					}
 				}
@@ -128,9 +128,9 @@ namespace LANSettingTool
 				{	// ドイツ語
 					CountUIdata++;
 					LangStr			= "de";
-					if(Convert.ToString(f).StartsWith("de"))
+					if(uiCulture.StartsWith("de"))
 					{
-						cultu		= "de";
+						culture		= "de";
 						Check		= true;
 					}
 				}
@@ -138,9 +138,9 @@ namespace LANSettingTool
 				{	// イタリア語
 					CountUIdata++;
 					LangStr			= "it";
-					if(Convert.ToString(f).StartsWith("it"))
+					if(uiCulture.StartsWith("it"))
 					{
-						cultu		= "it";
+						culture		= "it";
 						Check		= true;
 					}
 				}
@@ -148,9 +148,9 @@ namespace LANSettingTool
 				{	// フランス語
 					CountUIdata++;
 					LangStr			= "fr";
-					if(Convert.ToString(f).StartsWith("fr"))
+					if(uiCulture.StartsWith("fr"))
 					{
-						cultu		= "fr";
+						culture		= "fr";
 						Check		= true;
 					}
 				}
@@ -158,9 +158,9 @@ namespace LANSettingTool
 				{	// 英語
 					CountUIdata++;
 					LangStr			= "en";
-					if(Convert.ToString(f).StartsWith("en"))
+					if(uiCulture.StartsWith("en"))
 					{
-						cultu		= "en";
+						culture		= "en";
 						Check		= true;
 					}
 				}
@@ -179,7 +179,7 @@ namespace LANSettingTool
 					{
 						CountUIdata++;
 						LangStr		= lang;
-						cultu		= lang;
+						culture		= lang;
 						Check		= true;
 					}
 				}
@@ -188,7 +188,7 @@ namespace LANSettingTool
 			{
 				if(LangStr != null)
 				{
-					cultu			= LangStr;
+					culture			= LangStr;
 				}
 				else
 				{
@@ -201,7 +201,7 @@ namespace LANSettingTool
 
 			// A neutral name like "ja" becomes a specific culture. Both thread cultures are set to
 			// it before the Setting object is created.
-			CultureInfo culInfo		= CultureInfo.CreateSpecificCulture(cultu);
+			CultureInfo culInfo		= CultureInfo.CreateSpecificCulture(culture);
 			System.Threading.Thread.CurrentThread.CurrentCulture	= culInfo;
             Thread.CurrentThread.CurrentUICulture = Thread.CurrentThread.CurrentCulture;
 
@@ -218,12 +218,11 @@ namespace LANSettingTool
 			
 			// OSのバージョンチェック
 			OperatingSystem osinfo	= System.Environment.OSVersion;
-			string os				= osinfo.Version.ToString();
 
 			string bin				= PortMonitorFile[0];
-			string path1			= Path.Combine(CD, bin);
+			string monitorPath		= Path.Combine(CD, bin);
 			string dll				= "Interop.NetFwTypeLib.dll";   
-			string path2			= Path.Combine(CD, dll);   
+			string dllPath			= Path.Combine(CD, dll);   
 
 			System.Windows.Forms.Application.EnableVisualStyles();
 			System.Windows.Forms.Application.SetCompatibleTextRenderingDefault(false);
@@ -254,7 +253,7 @@ namespace LANSettingTool
 			{
 				// Reached for Windows versions below 5.1, such as 5.0; 5.1 and later pass. Arabic
 				// messages use RtlReading.
-				if(cultu.StartsWith("ar"))
+				if(culture.StartsWith("ar"))
 				{
 					MessageBox.Show(Error[8], Title[0], MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1, MessageBoxOptions.RtlReading);
 				}
@@ -267,7 +266,7 @@ namespace LANSettingTool
 			// 管理者かどうかのチェック
 			else if(!principal.IsInRole(WindowsBuiltInRole.Administrator))
 			{
-				if(cultu.StartsWith("ar"))
+				if(culture.StartsWith("ar"))
 				{
 					MessageBox.Show(Error[0], Title[0], MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1, MessageBoxOptions.RtlReading);
 				}
@@ -285,9 +284,9 @@ namespace LANSettingTool
 				return;
 			}
 			// dllやポートモニタファイルがない時
-			else if(!File.Exists(path1) || !File.Exists(path2))
+			else if(!File.Exists(monitorPath) || !File.Exists(dllPath))
 			{
-				if(cultu.StartsWith("ar"))
+				if(culture.StartsWith("ar"))
 				{
 					MessageBox.Show(Error[1], Title[0], MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1, MessageBoxOptions.RtlReading);
 				}
@@ -301,7 +300,7 @@ namespace LANSettingTool
 			else if(execPath .IndexOf("%") >= 0 || execPath .IndexOf(";") >= 0)
 			{
 				// Paths containing "%" or ";" are refused.
-				if(cultu.StartsWith("ar"))
+				if(culture.StartsWith("ar"))
 				{
 					MessageBox.Show(Error[20], Title[0], MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1, MessageBoxOptions.RtlReading);
 				}

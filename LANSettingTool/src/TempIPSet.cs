@@ -50,7 +50,7 @@ namespace LANSettingTool
 		private string TempIPaddress;
 		private string FrontMACaddress;
 
-		private Main me;
+		private Main main;
 		private PrinterSend ps;
 
 		private int Retry;
@@ -261,7 +261,7 @@ namespace LANSettingTool
 		private void TempIP_OK_BT_Click(object sender, System.EventArgs e)
 		{
 			// The message calls here and in the ping handler go through this instance.
-			me = new Main();
+			main = new Main();
 
 			// 入力データチェック処理
 			// MACアドレス
@@ -274,7 +274,7 @@ namespace LANSettingTool
 				if(MACaddress_TB[i].Text.CompareTo("") == 0)
 				{
 					// 未入力エラー
-					me.WarningMessage(ErrorUI[3], this.Text, Culture);
+					main.WarningMessage(ErrorUI[3], this.Text, Culture);
 					MACaddress_TB[i].Focus();
 					
 					return;
@@ -287,7 +287,7 @@ namespace LANSettingTool
 				if(TempIPaddress_TB[i].Text.CompareTo("") == 0)
 				{
 					// 未入力エラー
-					me.WarningMessage(ErrorUI[3], this.Text, Culture);
+					main.WarningMessage(ErrorUI[3], this.Text, Culture);
 					TempIPaddress_TB[i].Focus();
 					
 					return;
@@ -300,7 +300,7 @@ namespace LANSettingTool
 						if(int.Parse(TempIPaddress_TB[i].Text) < 1 || int.Parse(TempIPaddress_TB[i].Text) > 223)
 						{
 							// IPアドレス(第1オクテット)：1～223以外は入力出来ない旨のエラー
-							me.WarningMessage(ErrorUI[11], this.Text, Culture);
+							main.WarningMessage(ErrorUI[11], this.Text, Culture);
 							TempIPaddress_TB[i].Focus();
 							TempIPaddress_TB[i].SelectAll();
 
@@ -313,7 +313,7 @@ namespace LANSettingTool
 						if(int.Parse(TempIPaddress_TB[i].Text) < 0 || int.Parse(TempIPaddress_TB[i].Text) > 255)
 						{
 							// IPアドレス(第1オクテット以外)：00～255以外は入力出来ない旨のエラー
-							me.WarningMessage(ErrorUI[12], this.Text, Culture);
+							main.WarningMessage(ErrorUI[12], this.Text, Culture);
 							TempIPaddress_TB[i].Focus();
 							TempIPaddress_TB[i].SelectAll();
 
@@ -326,7 +326,7 @@ namespace LANSettingTool
 			Retry					= 0;
 			
 			// 「005」の入力で、OKを押しても判定されない問題の対策
-			for(int i = 0; i < 4; i++)
+			for(int i = 0; i < TempIPaddress_TB.Length; i++)
 			{
 				// The three-digit check runs first so both zeros go: "005" becomes "05" then "5",
 				// and "000" becomes "0". The trimmed value is written back into the box.
@@ -391,7 +391,7 @@ namespace LANSettingTool
 				{
 					// Output is read to the end before WaitForExit, so a full output pipe cannot
 					// stall both the child and this wait.
-					string res			= p.StandardOutput.ReadToEnd();
+					p.StandardOutput.ReadToEnd();
 					p.WaitForExit();
 				}
 			}
@@ -446,7 +446,7 @@ namespace LANSettingTool
 					ps.Close();
 					this.Enabled		= true;
 
-					me.WarningMessage(ErrorUI[16], this.Text, Culture);
+					main.WarningMessage(ErrorUI[16], this.Text, Culture);
 					// Toggling TopMost brings this form to the front after the message without
 					// leaving it topmost.
 					this.TopMost		= true;
@@ -461,7 +461,7 @@ namespace LANSettingTool
 					ps.Close();
 					this.Enabled		= true;
 
-					me.InformationMessage_OK(LANTempIPUI[6], this.Text, Culture);
+					main.InformationMessage_OK(LANTempIPUI[6], this.Text, Culture);
 					this.TopMost		= true;
 					this.TopMost		= false;
 					// Set before Close so the owner can read them once the dialog has closed.
@@ -482,7 +482,7 @@ namespace LANSettingTool
 						this.Enabled		= true;
 
 						// 入力されたIPアドレスに対するPing応答はありませんでした。
-						me.WarningMessage(ErrorUI[16], this.Text, Culture);
+						main.WarningMessage(ErrorUI[16], this.Text, Culture);
 						this.TopMost		= true;
 						this.TopMost		= false;
 					}
