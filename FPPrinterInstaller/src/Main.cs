@@ -164,10 +164,9 @@ namespace FP_Printer_Installer
         private void Main_Load(object sender, EventArgs e)
         {
             // フォームの初期化
-            var nowCulture = Thread.CurrentThread.CurrentUICulture;
             // This is e.g. "ar-SA"; any culture starting with "ar" makes message boxes use
             // right-to-left reading.
-            Culture = System.Convert.ToString(nowCulture);
+            Culture = System.Convert.ToString(Thread.CurrentThread.CurrentUICulture);
 
             this.Icon = FP_Printer_Installer.Properties.Resources.CD;
             String startupPath = Application.StartupPath;

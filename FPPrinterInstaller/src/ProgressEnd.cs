@@ -932,7 +932,7 @@ namespace FP_Printer_Installer
             // upper-case hex without leading zeros, and a negative code is shown in its 32-bit
             // two's-complement form, so the test below compares against that text. When DPInst
             // was never started (result false) there is no exit code, and 0 stands in for it.
-            int exitCode = result ? Convert.ToInt32(Process.ExitCode) : 0;
+            int exitCode = result ? Process.ExitCode : 0;
             string excode = string.Format("{0:X}", exitCode);
 
             if (Process != null)
