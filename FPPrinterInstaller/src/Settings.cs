@@ -1071,25 +1071,22 @@ namespace FP_Printer_Installer
 		/// GetInstallPath
 		//  インストールパスの"..\"を除外し，Windows認識可能なフルパスを作成
 		/// </summary>
-		/// <param name="tmp"></param>
-		/// <returns>strOut</returns>
-		private string getInstallPath(string tmp)
+		/// <param name="path"></param>
+		/// <returns>フルパス</returns>
+		private string getInstallPath(string path)
 		{
-			string strOut = null;
-			string path1 = Application.StartupPath;
+			string folder = Application.StartupPath;
 			// Each leading "..\" removes one folder from the installer path. For example, with the
 			// installer in "D:\Setup\Bin", "..\..\Drv\a.inf" gives "D:\Drv\a.inf". Only backslash
 			// form is stripped, and only at the start.
-			while (tmp.StartsWith(@"..\"))
+			while (path.StartsWith(@"..\"))
 			{
-				path1 = Path.GetDirectoryName(path1);
-				tmp = tmp.Remove(0,3);
+				folder = Path.GetDirectoryName(folder);
+				path = path.Remove(0,3);
 			}
 			// If what remains is already rooted, such as "C:\x", Path.Combine returns it unchanged
 			// and the installer folder is ignored.
-			strOut = Path.Combine(path1, tmp);
-
-			return strOut;
+			return Path.Combine(folder, path);
 		}
 	}
 }
