@@ -1006,10 +1006,10 @@ namespace FP_Printer_Installer
                                 case (int)PDLink.USB:
                                     break;
                                 case (int)PDLink.PARA:
-                                    setSel_ParaPort(j, "LPT");
+                                    setSel_Port(j, "LPT");
                                     break;
                                 case (int)PDLink.SERI:
-                                    setSel_ParaPort(j, "COM");
+                                    setSel_Port(j, "COM");
                                     break;
                                 case (int)PDLink.WINTCP:
                                     // LANSoft picks the child of the network group. 0 adds the
@@ -1040,10 +1040,10 @@ namespace FP_Printer_Installer
                                     setUSBPort(j);
                                     break;
                                 case (int)PDLink.PARA:
-                                    setSel_ParaPort(j, "LPT");
+                                    setSel_Port(j, "LPT");
                                     break;
                                 case (int)PDLink.SERI:
-                                    setSel_ParaPort(j, "COM");
+                                    setSel_Port(j, "COM");
                                     break;
                                 case (int)PDLink.WINTCP:
                                     if (LANSoft == 0)
@@ -1707,7 +1707,7 @@ namespace FP_Printer_Installer
         }
 
         //* ポートの一覧を設定する
-        private void setSel_ParaPort(int nodeid, string PortName)
+        private void setSel_Port(int nodeid, string PortName)
         {
             RegistryKey isKey;
 
